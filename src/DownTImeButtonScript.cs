@@ -1,0 +1,112 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Drives a countdown on the buttons under this object's parent from the time saved in PlayerPrefs
+/// "ButtonTimerTask", for task type 4 only.
+/// </summary>
+public class DownTImeButtonScript : MonoBehaviour
+{
+    Text showDownText = null;
+    GameObject textBG = null;
+    int maxMintue = 2;
+    void Start()
+    {
+        showDownText = transform.Find("DownTimeBGImage/Text").GetComponent<Text>();
+        textBG = transform.Find("DownTimeBGImage").gameObject;
+        // Started by name, so the coroutine can only be stopped by that same string or by
+        // StopAllCoroutines.
+        StartCoroutine("DownTimeShowButton");
+    }
+    IEnumerator DownTimeShowButton()
+    {
+        while (true)
+        {
+            // Polls every frame; the key check comes first, and the lookup walks three parents up
+            // to TaskIDScript, so this object's place in the hierarchy must stay fixed.
+            if (PlayerPrefs.HasKey("ButtonTimerTask")&& StaticData.Ins.DailytaskDataAutoData[transform.parent.parent.parent.GetComponent<TaskIDScript>().ID].tasktype == 4)
+            {
+                int _nowTime = WeatherSetSingin();
+
+                // At 120 seconds elapsed the minute below is -1 and the seconds 59, so the text
+                // shows "0-1 : 59" for that second.
+                if (_nowTime <= maxMintue * 60)
+                {
+                    textBG.SetActive(true);
+                    // Shows 01:59 down to 00:00 no matter what maxMintue holds; elapsed 75 gives
+                    // 1-1=0 and 59-15=44, so "00 : 44".
+                    int _timeMinute = 1 - _nowTime / 60;
+                    int _timeSecond = 59 - _nowTime % 60;
+                    if (_timeSecond >= 10)
+                    {
+                        showDownText.text = "0" + _timeMinute.ToString() + " : " + _timeSecond.ToString();
+                    }
+                    else
+                    {
+                        showDownText.text ="0" + _timeMinute.ToString() + " : 0" + _timeSecond.ToString();
+                    }
+                    MyToolsScript.Instance.UISetEnable(typeof(Button), false, this.transform.parent);
+                    // Buttons come back only if a frame lands on elapsed 119 exactly; if that
+                    // second is skipped, the key stays and the buttons stay disabled.
+                    if (_timeMinute ==0 && _timeSecond == 0)
+                    {
+                        MyToolsScript.Instance.UISetEnable(typeof(Button), true, this.transform.parent);
+                        PlayerPrefs.DeleteKey("ButtonTimerTask");
+                        textBG.SetActive(false);
+                    }
+                }
+            }
+            yield return null;
+        }
+    }
+    /// <summary>
+    /// 计算两个时间相差的秒数
+    /// </summary>
+    /// <returns>秒数</returns>
+    private int WeatherSetSingin()
+    {
+        string _nowtimer = WEBTimeManagerScript.CurrentTime;
+        string _localtimer = PlayerPrefs.GetString("ButtonTimerTask");
+        int[] _int_to_today = GetTimeSqite(_nowtimer);
+        int[] _int_to_date = GetTimeSqite(_localtimer);
+
+        int _isyear = _int_to_today[0] - _int_to_date[0];
+        int _ismonth = _int_to_today[1] - _int_to_date[1];
+        int _isday = _int_to_today[2] - _int_to_date[2];
+        int _ishour = _int_to_today[3] - _int_to_date[3];
+        int _isminute = _int_to_today[4] - _int_to_date[4];
+        int _issecond = _int_to_today[5] - _int_to_date[5];
+
+        return _isyear* 12 * 30 * 24*3600+
+            _ismonth * 30 * 24 * 3600+
+        _isday * 24 * 3600+
+        _ishour * 60 * 60+
+        _isminute * 60+
+        _issecond;
+    }
+
+    /// <summary>
+    /// Splits on '/', space and ':' and parses each piece; a missing key gives an empty string, so
+    /// int.Parse throws, and fewer than six parts throw in the caller.
+    /// </summary>
+    public int[] GetTimeSqite(string _str)
+    {
+        string tuStr = @"[/]|[ ]|[:]";
+        string[] _len = Regex.Split(_str, tuStr);
+
+
+
+        int[] _mm2 = new int[_len.Length];
+        for (int i = 0; i < _len.Length; i++)
+        {
+            _mm2[i] = int.Parse(_len[i]);
+        }
+
+
+
+        return _mm2;
+    }
+}

@@ -1,0 +1,121 @@
+using System.Text.RegularExpressions;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Counts down to StartDownTimer plus MaxMintue minutes, disables buttons under the parent, and
+/// calls actionTime on every frame after it ends.
+/// </summary>
+public class DownTimerTextScript : MonoBehaviour
+{
+
+    public Text showDownText = null;
+    public GameObject textBG = null;
+    int maxMintue = 0;
+    public System.Action actionTime = null;
+    string startDownTimer = null;
+    public int MaxMintue { get => maxMintue; set => maxMintue = value; }
+    public string StartDownTimer { get => startDownTimer; set => startDownTimer = value; }
+
+    void Start()
+    {
+        showDownText = transform.Find("Text").GetComponent<Text>();
+        textBG = transform.gameObject;
+    }
+    void Update()
+    {
+        int _nowTime = WeatherSetSingin();
+        // Caller must set StartDownTimer and actionTime before the first Update, or parsing or the
+        // callback throws.
+        if (_nowTime < MaxMintue *60)
+        {
+            Debug.Log(MaxMintue * 60);
+            textBG.SetActive(true);
+            // The minutes start at 59, so the display is right only when MaxMintue is 60; elapsed
+            // 125 gives 57:54.
+            int _timeMinute = 59-_nowTime / 60;
+            int _timeSecond = 59 - _nowTime % 60;
+            if (_timeSecond >= 10)
+            {
+                if (_timeMinute >= 10)
+                {
+                    showDownText.text = _timeMinute.ToString() + ":" + _timeSecond.ToString();
+                }
+                else
+                {
+                    showDownText.text = "0"+_timeMinute.ToString() + ":" + _timeSecond.ToString();
+                }
+               
+            }
+            else
+            {
+                if (_timeMinute < 10)
+                {
+                    showDownText.text ="0"+ _timeMinute.ToString() + ":0" + _timeSecond.ToString();
+                }
+                else
+                {
+                    showDownText.text = _timeMinute.ToString() + ":0" + _timeSecond.ToString();
+                }
+            }
+            // The reward suffix is added only for the 60-minute timer.
+            if (maxMintue ==60)
+            {
+                showDownText.text += "后领取奖励";
+            }
+            
+            MyToolsScript.Instance.UISetEnable(typeof(Button), false, transform.parent);
+        }
+        else
+        {
+            MyToolsScript.Instance.UISetEnable(typeof(Button), true, transform.parent);
+            textBG.SetActive(false);
+            // Nothing clears the timer here, so actionTime runs every frame until the caller
+            // disables or removes this object.
+            actionTime();
+        }
+    }
+    /// <summary>
+    /// 计算两个时间相差的秒数
+    /// </summary>
+    /// <returns>秒数</returns>
+    private int WeatherSetSingin()
+    {
+        string _nowtimer = WEBTimeManagerScript.CurrentTime;
+        string _localtimer = startDownTimer;
+        int[] _int_to_today = GetTimeSqiteNow(_nowtimer);
+        int[] _int_to_date = GetTimeSqiteNow(_localtimer);
+
+        int _isyear = _int_to_today[0] - _int_to_date[0];
+        int _ismonth = _int_to_today[1] - _int_to_date[1];
+        int _isday = _int_to_today[2] - _int_to_date[2];
+        int _ishour = _int_to_today[3] - _int_to_date[3];
+        int _isminute = _int_to_today[4] - _int_to_date[4];
+        int _issecond = _int_to_today[5] - _int_to_date[5];
+
+        return _isyear * 12 * 30 * 24 * 3600 +
+            _ismonth * 30 * 24 * 3600 +
+        _isday * 24 * 3600 +
+        _ishour * 60 * 60 +
+        _isminute * 60 +
+        _issecond;
+    }
+
+    public int[] GetTimeSqiteNow(string _str)
+    {
+        string tuStr = @"[/]|[ ]|[:]";
+        string[] _len = Regex.Split(_str, tuStr);
+
+
+
+        int[] _mm2 = new int[_len.Length];
+        for (int i = 0; i < _len.Length; i++)
+        {
+            _mm2[i] = int.Parse(_len[i]);
+        }
+
+
+
+        return _mm2;
+    }
+}

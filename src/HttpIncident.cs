@@ -1,0 +1,6 @@
+using System;
+
+public class HttpIncident
+{
+    public Action<string> OnCompleted;
+}

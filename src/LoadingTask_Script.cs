@@ -1,0 +1,66 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class LoadingTask_Script : MonoBehaviour
+{
+    public Image myImage;
+    
+    public Button loading_Task_Button;
+    
+    public static int GetMoney_NumCishu
+     {
+         get
+         {
+             if (!PlayerPrefs.HasKey("GetMoney_NumCishu"))
+             {
+                 PlayerPrefs.SetInt("GetMoney_NumCishu",0);
+             }
+             return PlayerPrefs.GetInt("GetMoney_NumCishu");
+         }
+         set
+         {
+             PlayerPrefs.SetInt("GetMoney_NumCishu", value);
+             if (GetMoney_NumCishu >= 2)
+             {
+                 ShowImage_Button.Invoke();
+             }
+         }
+     }
+
+     private static System.Action ShowImage_Button;
+
+    void Start()
+    {
+        bool judge = false;
+        Debug.Log("");
+        if (!LocationTool.Get.IsCanOpenDownLoadTask)
+        {
+            judge = true;
+        }
+           
+
+        ShowImage_Button = () =>
+        {
+            myImage.enabled = true;
+            loading_Task_Button.enabled = true;
+            loading_Task_Button.onClick.AddListener(CreatLoadingUI);
+        };
+        
+        if (GetMoney_NumCishu < 2 | judge)
+        {
+            myImage.enabled = false;
+            loading_Task_Button.enabled = false;
+        }
+        else
+        {
+            loading_Task_Button.onClick.AddListener(CreatLoadingUI);   
+        }
+
+        
+    }
+
+    public void CreatLoadingUI()
+    {
+          Instantiate(Resources.Load<GameObject>("LoadingAppCanvas") );     
+    }
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+using UnityEngine.UI;
+public class OnLinePackgeScript : MonoBehaviour
+{
+
+    private int maxOnLineTiem;//最大时间
+    private Image progress_Image;
+    private void Start()
+    {
+        // Progress is full at 30 minutes online.
+        maxOnLineTiem = 1800;// 30*60
+        progress_Image = transform.Find("OnLineTimeProgresssBGImage/Progress").GetComponent<Image>();
+    }
+    private void Update()
+    {
+        // At zero, or past 1800 s, the bar keeps its last fill.
+        if (WEBTimeManagerScript.CurrentOnLineTime != 0 && WEBTimeManagerScript.CurrentOnLineTime <= maxOnLineTiem)
+        {
+            float progress = ((1f / (float)maxOnLineTiem) * WEBTimeManagerScript.CurrentOnLineTime);
+            if (progress > 1f)
+            {
+                progress = 1f;
+            }
+            progress_Image.fillAmount = progress;
+        }
+
+    }
+}

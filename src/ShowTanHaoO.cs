@@ -1,0 +1,117 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using System.Text.RegularExpressions;
+/// <summary>
+/// 显示每日在线打工感叹号
+/// </summary>
+public class ShowTanHaoO : MonoBehaviour
+{
+
+    /// <summary>
+    /// Opens the work panel and shows the exclamation mark while no shift is counting down.
+    /// </summary>
+    public Button goWork_Butt;
+
+    public Text goWork_Text;
+    // Start is called before the first frame update
+    void Start()
+    {
+        goWork_Butt.onClick.AddListener(CreatDownTime);
+        StartCoroutine("ShowTanHaoGoWork");
+    }
+
+    public void CreatDownTime()
+    {
+        var downTimeText_Obj = Instantiate(Resources.Load<GameObject>("UIPrefab/GoWorkCanvas"));
+    }
+
+    /// <summary>
+    /// 打工标记
+    /// 0，已经打工
+    /// 1，不打工
+    /// </summary>
+
+    public static int WeatherOpenDownTimerShowTanHao
+    {
+        get
+        {
+            if (!PlayerPrefs.HasKey("WeatherOpenDownTimerShowTanHao"))
+                PlayerPrefs.SetInt("WeatherOpenDownTimerShowTanHao", 1);
+
+            return PlayerPrefs.GetInt("WeatherOpenDownTimerShowTanHao");
+        }
+        set
+        {
+            PlayerPrefs.SetInt("WeatherOpenDownTimerShowTanHao", value);
+        }
+    }
+
+    //工作 叹号刷新
+    IEnumerator ShowTanHaoGoWork()
+    {
+        while (true)
+        {
+            // State 0 means a shift started within the last hour, so the mark stays hidden. After
+            // 3600 s it goes back to 1.
+            if (WeatherOpenDownTimerShowTanHao == 0)
+            {
+                //开启一小时之内，关闭感叹号
+                if (WeatherSetSingin() >= 60 * 60)
+                {
+                    WeatherOpenDownTimerShowTanHao = 1;
+                }
+                transform.GetComponent<Image>().enabled = false;
+                goWork_Text.enabled = false;
+            }
+            else
+            {
+                transform.GetComponent<Image>().enabled = true;
+                goWork_Text.enabled = true;
+            }
+            // Checks once per frame.
+            yield return null;
+        }
+    }
+
+    //获取打工开始后经过的秒数
+    int WeatherSetSingin()
+    {
+        string t_t = WEBTimeManagerScript.CurrentTime;
+
+        string SetSinginTime = GoWorkPanle.StarGoWorkTimer;
+
+        int[] t_t1 = GetTimeSqiteNow(t_t);
+        int[] SetSinginTime1 = GetTimeSqiteNow(SetSinginTime);
+
+        int nian = 0, yue = 0, ri = 0, shi = 0, fen = 0, miao = 0, da;
+
+        nian = t_t1[0] - SetSinginTime1[0];
+        yue = t_t1[1] - SetSinginTime1[1];
+        ri = t_t1[2] - SetSinginTime1[2];
+        shi = t_t1[3] - SetSinginTime1[3];
+        fen = t_t1[4] - SetSinginTime1[4];
+        miao = t_t1[5] - SetSinginTime1[5];
+        da = nian * 12 * 30 * 24 * 3600 + yue * 30 * 24 * 3600 + ri * 24 * 3600 + shi * 60 * 60 + fen * 60 + miao;
+
+        return da;
+    }
+
+    //日期字符串转化
+    public int[] GetTimeSqiteNow(string _str)
+    {
+        // Splits on "/", space and ":" into year, month, day, hour, minute and second. int.Parse
+        // throws on an empty or non-numeric piece.
+        string pattern = "[/]|[ ]|[:]";
+
+        string[] ss = Regex.Split(_str, pattern);
+
+        int[] s_int = new int[ss.Length];
+        for (int i = 0; i < ss.Length; i++)
+        {
+            s_int[i] = int.Parse(ss[i]);
+        }
+        return s_int;
+    }
+}
