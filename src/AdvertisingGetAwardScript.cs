@@ -42,6 +42,13 @@ public class AdvertisingGetAwardScript : MonoBehaviour
     }
     public static void AdvPlayVideo()
     {
+        // 没有视频在播放时播放激励视频, 看完领奖励, 关闭后重置计数
+        if (count == 0)
+        {
+            count++;
+            UnityDoDesSingle<AdManager>.Get.ShowRewardVideo(WaitTowSec_action, play_ACTION);
+            return;
+        }
         GameControllerScript.ToolMessage_Action("广告未加载!");
     }
     public void SetCountss()

@@ -329,6 +329,7 @@ public class GameControllerScript : MonoBehaviour
         {
             ShowAwardMessage(message);
         };
+        VideoTimer_Action = VideoTimerIEnumer;
         Application.targetFrameRate = 60;
         // The singleton is set and survives scene loads; a second copy would overwrite Instance.
         Instance = this;
@@ -346,7 +347,14 @@ public class GameControllerScript : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-
+        // 游戏启动时开始: 统计, 广告令牌, 广告配置, 更新检查, 开屏广告, 定时上传红包币
+        UnityDoDesSingle<StatisticsManager>.Get.Init();
+        tool = GetComponent<HttpTool>();
+        tool.AdSLogin();
+        tool.RefreshWebData();
+        tool.RefreshApk();
+        ShowSplashAd();
+        StartCoroutine(UpRedMoneyHB());
     }
     /// <summary>
     /// Upload interval in seconds; every 300 s the coroutine sends the current coin balance.
@@ -451,7 +459,7 @@ public class GameControllerScript : MonoBehaviour
         PlayerPrefs.DeleteKey("OnLineDownTimeGetAward");
 
 
-        PlayerPrefs.SetInt("LuckyDrow", 10);
+        PlayerPrefs.SetInt("LuckyDrowNumber", 10);
     }
     double[] StartJsonTaskDataDouble(int num)
     {
@@ -828,6 +836,7 @@ public class GameControllerScript : MonoBehaviour
         set
         {
             PlayerPrefs.SetInt("HaveNewTaskAccomplish", value);
+            NewAccomplisTaskScript.RefreshTaskNumberRed?.Invoke();
         }
     }
 

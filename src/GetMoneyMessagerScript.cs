@@ -61,6 +61,11 @@ public class GetMoneyMessagerScript : MonoBehaviour
             showMoney_Text.text = money.ToString();
         };
 
+        RefreshTicket_Action = () =>
+        {
+            DaiJinQUan.text = GameControllerScript.Instance.TicketMoney.ToString();
+        };
+
     }
     void Start()
     {

@@ -110,6 +110,28 @@ public class HomeButtonScript : MonoBehaviour {
 
     public void MyMessageBut()
     {
+        if (GameControllerScript.Instance.FootBallMove)
+        {
+            GameControllerScript.ToolMessage_Action("请先结算本关!");
+            return;
+        }
+
+        if (GameControllerScript.Instance.LevelNum == 6 && GameControllerScript.CreatRedPackageGetMoneyCount == 1 && WXMenagerScript.WXToken == "00000")
+        {
+            //等待微信登录完成线程
+            return;
+        }
+
+        if (myMessage_ui != null)
+            return;
+
+        SetButSprite(HomeButtonEnum.MYMENSSAGE);
+
+        if (task_ui != null)
+            Destroy(task_ui);
+
+        //创建UI Prefeb
+        myMessage_ui = MyToolsScript.Instance.CreatUGUI(UINameEnum.MyMessagePageCanvas);
     }
 
     //按钮更换图片

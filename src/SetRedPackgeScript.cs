@@ -18,5 +18,6 @@ public class SetRedPackgeScript : MonoBehaviour
     }
     public void RefreshRedPackgeNum()
     {
+        showRedPackgeNum_Text.text = GameControllerScript.Instance.RedPackgeNum.ToString();
     }
 }
