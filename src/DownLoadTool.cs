@@ -22,7 +22,7 @@ public class DownLoadTool : UnityDoDesSingle<DownLoadTool>
             }
             else
             {
-                if (endAction != null) endAction(GetSavePath(url + _suffix,""));
+                if (endAction != null) endAction(GetSavePath(url + _suffix,_suffix));
 
             }
 

@@ -76,7 +76,7 @@ public class WeatherLoadPageOffLine : MonoBehaviour {
                 int[] currentParts = WeatherLoadPageOffLine.GetTimeSqite(hexString2);
                 // Parts 2, 3 and 4 count as days, hours and minutes; differences of 0, 1 and 5
                 // give 65.
-                int TotalMin = Mathf.Abs(currentParts[2] - offlineParts[2]) * 24 * 60 + Mathf.Abs(currentParts[3] - offlineParts[3]) * 60 + Mathf.Abs(currentParts[4] - offlineParts[4]);
+                int TotalMin = Mathf.Abs((currentParts[2] - offlineParts[2]) * 24 * 60 + (currentParts[3] - offlineParts[3]) * 60 + (currentParts[4] - offlineParts[4]));
                 if (TotalMin>60)
                 {
                     // Away time is capped at 60 minutes at OFFLineNum + 4 gold per minute, so

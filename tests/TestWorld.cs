@@ -38,6 +38,9 @@ public static class TestWorld
     /// <summary>What a new process would have: the game's statics back to their first values, the save kept.</summary>
     public static void Relaunch()
     {
+        foreach (Type type in typeof(GameControllerScript).Assembly.GetTypes())
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static))
+                if (typeof(Delegate).IsAssignableFrom(field.FieldType) && !type.IsGenericTypeDefinition) field.SetValue(null, null);
         typeof(MyToolsScript).GetField("_intance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         StaticData.Ins = null;
         GameControllerScript._splash = GameControllerScript._expressFeed = GameControllerScript._fullScreen = 1;

@@ -45,6 +45,7 @@ namespace GameServer
         private readonly Dictionary<string, int> _adViews = new Dictionary<string, int>();
         private readonly Dictionary<string, Account> _accounts = new Dictionary<string, Account>();
         private readonly Dictionary<string, Account> _tokens = new Dictionary<string, Account>();
+        private readonly Dictionary<string, Account> _guests = new Dictionary<string, Account>();
         private readonly Dictionary<string, Passport> _passports = new Dictionary<string, Passport>();
         private HttpListener _listener;
         private Thread _loop;
@@ -185,8 +186,12 @@ namespace GameServer
                     });
                 case "v2/wx/app/login":
                     return Login(Str(input, "code"));
-                case "v2/game/data/set": case "v2/game/data/get": case "v5/qywx/pay":
-                case "v2/qywx/query": case "passport": case "passport/verify":
+                case "passport": case "passport/verify":
+                    // Videos count before a WeChat login too: an unknown token is a guest of its own.
+                    if (!_tokens.TryGetValue(token, out Account player) && !_guests.TryGetValue(token, out player))
+                        _guests[token] = player = new Account { OpenId = "guest" };
+                    return Authed(path, input, player);
+                case "v2/game/data/set": case "v2/game/data/get": case "v5/qywx/pay": case "v2/qywx/query":
                     if (!_tokens.TryGetValue(token, out Account acc)) return Fail("token invalid");
                     RollDay(acc);
                     return Authed(path, input, acc);

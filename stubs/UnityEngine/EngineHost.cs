@@ -87,15 +87,19 @@ namespace UnityEngine
             while (Time.time < end) RunFrame();
         }
 
-        /// <summary>Runs frames until the condition holds, at most that many real seconds.</summary>
+        /// <summary>
+        /// Runs frames in real time (60 a second, as on a device, so web answers take the game time
+        /// they take) until the condition holds, at most that many real seconds.
+        /// </summary>
         public static bool RunUntil(Func<bool> condition, double realSeconds = 20)
         {
             Stopwatch watch = Stopwatch.StartNew();
+            float start = Time.time;
             while (!condition())
             {
                 if (watch.Elapsed.TotalSeconds > realSeconds) return false;
                 RunFrame();
-                Thread.Sleep(1);
+                Thread.Sleep(Math.Max(1, (int)((Time.time - start) * 1000 - watch.ElapsedMilliseconds)));
             }
             return true;
         }
