@@ -15,23 +15,6 @@ public class AdsTests
 
     static string[] SentSince(int count) { return Analytics.Sent.Skip(count).ToArray(); }
 
-    /// <summary>The reward popup UI/Task/ShowGetAwardSinginPage.</summary>
-    static void AwardPopupPrefab()
-    {
-        GameObject popup = EngineHost.Prefab("UI/Task/ShowGetAwardSinginPage");
-        var script = popup.AddComponent<ShowGetAwardScript>();
-        script.showMoney_Text = TestWorld.Child(popup, "Money").AddComponent<Text>();
-        script.RedPackage = TestWorld.Child(popup, "Red").AddComponent<Image>();
-        script.GoldPackage = TestWorld.Child(popup, "Gold").AddComponent<Image>();
-        script.zhijieGet_But = TestWorld.Child(popup, "Get").AddComponent<Button>();
-        TestWorld.Child(popup, "AwardNumberText").AddComponent<Text>();
-    }
-
-    static ShowGetAwardScript AwardPopup()
-    {
-        return GameObject.Find("ShowGetAwardSinginPage(Clone)").GetComponent<ShowGetAwardScript>();
-    }
-
     /// <summary>The home screen's download-task button (LoadingTask_Script), started.</summary>
     static LoadingTask_Script DownloadTaskButton()
     {
@@ -94,7 +77,7 @@ public class AdsTests
     {
         GameControllerScript game = TestWorld.InGame();
         Object.DontDestroyOnLoad(GameObject.Find("GameSceneCanvas"));
-        AwardPopupPrefab();
+        TestWorld.AwardPopupPrefab();
         EngineHost.Prefab("UI/UIPage/RedPackage/GetMoneyPageRedPackageCanvas");
         int pageHooks = 0;
         CreatPackagePageScript.refreshRedPage_Action_Red = () => pageHooks++;
@@ -137,8 +120,8 @@ public class AdsTests
         Watch(LookVideoEnumKing.GoWorkGetRedLookVide, "Event:OfflineGoldVideo", "Event:RewardedVideo");
         Assert.Equal(coins + 350, game.RedPackgeNum);
         Assert.Equal("150", GameObject.Find("ShowGetAwardSinginPage(Clone)/AwardNumberText").GetComponent<Text>().text);
-        Assert.Equal($"当前余额:{coins + 200}红包币≈0.02元", AwardPopup().showMoney_Text.text);
-        AwardPopup().zhijieGet_But.onClick.Invoke();
+        Assert.Equal($"当前余额:{coins + 200}红包币≈0.02元", TestWorld.AwardPopup().showMoney_Text.text);
+        TestWorld.AwardPopup().zhijieGet_But.onClick.Invoke();
         EngineHost.RunFrame();
 
         // Online red packet: one claim more, the countdown restarts (page hook).
@@ -147,7 +130,7 @@ public class AdsTests
         Watch(LookVideoEnumKing.RedPackageOnLineLookVide, "Event:HBOnlineVideo", "Event:RewardedVideo");
         Assert.Equal(coins + 470, game.RedPackgeNum);
         Assert.Equal(claims + 1, OnLineRedPackageScript.getAwardCountOnLine);
-        Assert.Equal(120, AwardPopup().awardNumber);
+        Assert.Equal(120, TestWorld.AwardPopup().awardNumber);
         Assert.Equal(2, pageHooks);
 
         // The download-app kind only clears the click: no counting, no events.
@@ -239,7 +222,7 @@ public class AdsTests
     public void DownloadTaskOpensAfterTwoWithdrawalsAndPaysAThousandCoinsOnceTheAppIsDownloaded()
     {
         GameControllerScript game = TestWorld.InGame();
-        AwardPopupPrefab();
+        TestWorld.AwardPopupPrefab();
         GameObject canvas = EngineHost.Prefab("LoadingAppCanvas");
         var page = TestWorld.Child(canvas, "Page").AddComponent<Loading_TaskPage_Script>();
         page.startLoading_Button = TestWorld.Child(canvas, "Page/Start").AddComponent<Button>();
@@ -280,7 +263,7 @@ public class AdsTests
         Assert.Equal(new[] { "Event:DownLoadCSJTaskNum", "Event:DownLoadTaskNum" }, SentSince(sent));
         EngineHost.RunFrame();
         Assert.Equal("1000", GameObject.Find("ShowGetAwardSinginPage(Clone)/AwardNumberText").GetComponent<Text>().text);
-        Assert.Equal($"当前余额:{coins}红包币≈0.00元", AwardPopup().showMoney_Text.text);
+        Assert.Equal($"当前余额:{coins}红包币≈0.00元", TestWorld.AwardPopup().showMoney_Text.text);
         Assert.Empty(EngineHost.Exceptions);
     }
 

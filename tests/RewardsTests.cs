@@ -6,7 +6,6 @@ using Xunit;
 /// <summary>Jobs 9-13: online rewards, online red packet, lucky wheel, work shift, level-clear rewards.</summary>
 public class RewardsTests
 {
-    static T Add<T>(GameObject root, string path) where T : Component { return TestWorld.Child(root, path).AddComponent<T>(); }
 
     static string TextAt(GameObject root, string path) { return root.transform.Find(path).GetComponent<Text>().text; }
 
@@ -19,26 +18,13 @@ public class RewardsTests
         EngineHost.RunFrame();
     }
 
-    /// <summary>The reward popup (UI/Task/ShowGetAwardSinginPage).</summary>
-    internal static void AwardPopupPrefab()
-    {
-        GameObject page = EngineHost.Prefab("UI/Task/ShowGetAwardSinginPage");
-        var popup = page.AddComponent<ShowGetAwardScript>();
-        popup.showMoney_Text = Add<Text>(page, "Money");
-        popup.RedPackage = Add<Image>(page, "Red");
-        popup.GoldPackage = Add<Image>(page, "Gold");
-        popup.zhijieGet_But = Add<Button>(page, "GetButton");
-        Add<Text>(page, "AwardNumberText");
-    }
-
-    internal static ShowGetAwardScript Popup() { return GameObject.Find("ShowGetAwardSinginPage(Clone)")?.GetComponent<ShowGetAwardScript>(); }
 
     /// <summary>Waits for the reward popup, checks its amount and kind (1 coins, 2 gold) and closes it.</summary>
     static void ClosePopup(int amount, int count)
     {
-        Assert.True(EngineHost.RunUntil(() => Popup() != null));
+        Assert.True(EngineHost.RunUntil(() => TestWorld.AwardPopup() != null));
         EngineHost.RunFrame();
-        ShowGetAwardScript popup = Popup();
+        ShowGetAwardScript popup = TestWorld.AwardPopup();
         Assert.Equal(amount.ToString(), TextAt(popup.gameObject, "AwardNumberText"));
         Assert.Equal(count, popup.count);
         popup.zhijieGet_But.onClick.Invoke();
@@ -51,18 +37,18 @@ public class RewardsTests
         GameControllerScript game = TestWorld.InGame();
         GameObject row = EngineHost.Prefab("UI/SingInUI/GetOnLineAward");
         row.AddComponent<IDOnLineAwardScript>();
-        Add<Text>(row, "ShowTimeText");
-        Add<Text>(row, "ShowRedPackgeImage/Text");
+        TestWorld.Add<Text>(row, "ShowTimeText");
+        TestWorld.Add<Text>(row, "ShowRedPackgeImage/Text");
         TestWorld.Child(row, "AccomplishGetImage").SetActive(false);
         GameObject congrats = EngineHost.Prefab("UI/UIPage/CongratulationPackge");
-        congrats.AddComponent<AccomplishRedPackgeScript>().showMoney_Text = Add<Text>(congrats, "Money");
-        Add<Text>(congrats, "AwardNumberText");
-        Add<Button>(congrats, "NextButton");
-        Add<Text>(congrats, "NextButton");
-        Add<Button>(congrats, "DoubleAwardGetBut");
+        congrats.AddComponent<AccomplishRedPackgeScript>().showMoney_Text = TestWorld.Add<Text>(congrats, "Money");
+        TestWorld.Add<Text>(congrats, "AwardNumberText");
+        TestWorld.Add<Button>(congrats, "NextButton");
+        TestWorld.Add<Text>(congrats, "NextButton");
+        TestWorld.Add<Button>(congrats, "DoubleAwardGetBut");
         GameObject singin = EngineHost.Prefab("UI/UIPage/SinginCanvas");
-        Add<OnLineGetButScript>(singin, "OnLineBGImage/OnLineAwardShow");
-        Add<Button>(singin, "OnLineBGImage/GetAwardOnLineBUT");
+        TestWorld.Add<OnLineGetButScript>(singin, "OnLineBGImage/OnLineAwardShow");
+        TestWorld.Add<Button>(singin, "OnLineBGImage/GetAwardOnLineBUT");
         TestWorld.Child(singin, "OnLineBGImage/GetAwardOnLineBUT/BG");
 
         singin = MyToolsScript.Instance.CreatUGUI(UINameEnum.SinginCanvas);
@@ -107,11 +93,11 @@ public class RewardsTests
     public void OnlineRedPacketComesAtOnceThenEveryHalfHourFourTimesADayByVideo()
     {
         GameControllerScript game = TestWorld.InGame();
-        AwardPopupPrefab();
+        TestWorld.AwardPopupPrefab();
         var packet = new GameObject("RedOnLineBut");
         packet.SetActive(false);
         Button button = packet.AddComponent<Button>();
-        Text countdown = Add<Text>(packet, "countDownTime_text");
+        Text countdown = TestWorld.Add<Text>(packet, "countDownTime_text");
         var script = packet.AddComponent<OnLineRedPackageScript>();
         packet.SetActive(true);
 
@@ -145,16 +131,16 @@ public class RewardsTests
     public void LuckyWheelGivesTenFixedSpinsADayWithAVideoBeforeSpins3_6_9AndPaysWhenItStops()
     {
         GameControllerScript game = TestWorld.InGame();
-        AwardPopupPrefab();
+        TestWorld.AwardPopupPrefab();
         GameObject canvas = EngineHost.Prefab("UI/UIPage/LuckTurntableCanvas");
         GameObject bg = TestWorld.Child(canvas, "LuckyTruntableBGImage");
         var prefab = bg.AddComponent<LuckyTruntableControllerScript>();
-        prefab.closeLuckyTruntable_BUT = Add<Button>(canvas, "CloseButton");
+        prefab.closeLuckyTruntable_BUT = TestWorld.Add<Button>(canvas, "CloseButton");
         prefab.sprites = new[] { new Sprite(), new Sprite() };
-        prefab.showGoldText_Arr = new[] { Add<Text>(bg, "Gold4"), Add<Text>(bg, "Gold8") };
-        Add<Text>(bg, "TruntableNumText");
-        Add<Button>(bg, "StarBagTruntableButton");
-        Add<Image>(bg, "StarBagTruntableButton");
+        prefab.showGoldText_Arr = new[] { TestWorld.Add<Text>(bg, "Gold4"), TestWorld.Add<Text>(bg, "Gold8") };
+        TestWorld.Add<Text>(bg, "TruntableNumText");
+        TestWorld.Add<Button>(bg, "StarBagTruntableButton");
+        TestWorld.Add<Image>(bg, "StarBagTruntableButton");
         TestWorld.Child(bg, "PrizeBGImage");
         TestWorld.Child(bg, "Text");
 
@@ -212,23 +198,23 @@ public class RewardsTests
         // The test is the web clock here: it sets CurrentTime itself.
         UnityEngine.Object.Destroy(game.GetComponent<WEBTimeManagerScript>());
         EngineHost.RunFrame(); // gone at the end of the frame, its last poll included
-        AwardPopupPrefab();
+        TestWorld.AwardPopupPrefab();
         GameObject timer = EngineHost.Prefab("UI/DownTime/DownTimeTextImage");
         timer.AddComponent<Image>();
         timer.AddComponent<DownTimerTextScript>();
-        Add<Text>(timer, "Text");
+        TestWorld.Add<Text>(timer, "Text");
         GameObject canvas = EngineHost.Prefab("UIPrefab/GoWorkCanvas");
-        var prefab = Add<GoWorkPanle>(canvas, "Panel");
+        var prefab = TestWorld.Add<GoWorkPanle>(canvas, "Panel");
         prefab.button_Sprite_Arr = new[] { new Sprite(), new Sprite() };
-        prefab.goWork_Buttom = Add<Button>(canvas, "Panel/GoWorkButton").transform;
-        Add<Image>(canvas, "Panel/GoWorkButton");
-        prefab.close_Button = Add<Button>(canvas, "Panel/CloseButton");
+        prefab.goWork_Buttom = TestWorld.Add<Button>(canvas, "Panel/GoWorkButton").transform;
+        TestWorld.Add<Image>(canvas, "Panel/GoWorkButton");
+        prefab.close_Button = TestWorld.Add<Button>(canvas, "Panel/CloseButton");
         var home = new GameObject("GoWorkTanHao");
         home.SetActive(false);
         Image mark = home.AddComponent<Image>();
         var tanhao = home.AddComponent<ShowTanHaoO>();
-        tanhao.goWork_Butt = Add<Button>(home, "GoWorkBut");
-        tanhao.goWork_Text = Add<Text>(home, "Text");
+        tanhao.goWork_Butt = TestWorld.Add<Button>(home, "GoWorkBut");
+        tanhao.goWork_Text = TestWorld.Add<Text>(home, "Text");
         home.SetActive(true);
         DateTime now = new DateTime(2026, 3, 1, 10, 0, 0);
         WEBTimeManagerScript.CurrentTime = now.ToString();
@@ -294,12 +280,12 @@ public class RewardsTests
         script.SiexAwardGetBut_Sprite = sprites[2];
         script.threeGetAward_Sprite = sprites[3];
         script.twoGetAward_Sprite = sprites[4];
-        Add<Text>(page, "ShowText/NumberText");
-        Add<Button>(page, "LookVideoGetAwardGetBut");
-        Add<Image>(page, "LookVideoGetAwardGetBut");
-        Add<Text>(page, "LookVideoGetAwardGetBut/Text");
-        Add<Button>(page, "NextButton");
-        Add<Text>(page, "NextButton");
+        TestWorld.Add<Text>(page, "ShowText/NumberText");
+        TestWorld.Add<Button>(page, "LookVideoGetAwardGetBut");
+        TestWorld.Add<Image>(page, "LookVideoGetAwardGetBut");
+        TestWorld.Add<Text>(page, "LookVideoGetAwardGetBut/Text");
+        TestWorld.Add<Button>(page, "NextButton");
+        TestWorld.Add<Text>(page, "NextButton");
         return sprites;
     }
 
@@ -314,9 +300,9 @@ public class RewardsTests
             var page = new GameObject("ClearingWinPackage");
             page.SetActive(false);
             page.AddComponent<ClearingWinPackageScript>();
-            Add<Text>(page, "ShowText/NumberText");
-            Add<Button>(page, "DoubleAwardGetBut");
-            Add<Button>(page, "NextButton");
+            TestWorld.Add<Text>(page, "ShowText/NumberText");
+            TestWorld.Add<Button>(page, "DoubleAwardGetBut");
+            TestWorld.Add<Button>(page, "NextButton");
             page.SetActive(true);
             EngineHost.RunFrame();
             Assert.Equal("100", TextAt(page, "ShowText/NumberText"));
@@ -348,8 +334,8 @@ public class RewardsTests
             if (GameObject.Find("GameSceneCanvas") == null)
             {
                 var canvas = new GameObject("GameSceneCanvas");
-                Add<SetRedPackgeScript>(canvas, "Up/RedPackgeBGImage");
-                Add<Text>(canvas, "Up/RedPackgeBGImage/Text");
+                TestWorld.Add<SetRedPackgeScript>(canvas, "Up/RedPackgeBGImage");
+                TestWorld.Add<Text>(canvas, "Up/RedPackgeBGImage/Text");
             }
             GameObject page = MyToolsScript.Instance.CreatUGUI(UINameEnum.ClearingWinRedPackageCanvas);
             EngineHost.RunFrame();

@@ -9,7 +9,6 @@ using Xunit;
 /// <summary>Jobs 22-26: tutorial, main screen, flight view, install permission, entry menu.</summary>
 public class ScreensTests
 {
-    static T Add<T>(GameObject root, string path) where T : Component { return TestWorld.Child(root, path).AddComponent<T>(); }
 
     static string TextAt(string path) { return GameObject.Find(path).GetComponent<Text>().text; }
 
@@ -70,7 +69,7 @@ public class ScreensTests
         Sprite[] on = { new Sprite(), new Sprite(), new Sprite() };
         (home.footBall_Sprite, home.task_Sprite, home.myMessage_Sprite) = (on[0], on[1], on[2]);
         (home.footBall_Sprite_Not, home.task_Sprite_Not, home.myMessage_Sprite_Not) = (new Sprite(), new Sprite(), new Sprite());
-        Transform[] tabs = new[] { "FootBall", "Task", "My" }.Select(n => Add<Image>(bar, n).gameObject.AddComponent<Button>().transform).ToArray();
+        Transform[] tabs = new[] { "FootBall", "Task", "My" }.Select(n => TestWorld.Add<Image>(bar, n).gameObject.AddComponent<Button>().transform).ToArray();
         (home.footBall, home.taskPage, home.myMessagePage) = (tabs[0], tabs[1], tabs[2]);
         bar.SetActive(true);
         EngineHost.RunFrame();
@@ -112,10 +111,10 @@ public class ScreensTests
         GameObject canvas = GameObject.Find("GameSceneCanvas");
         var move = canvas.AddComponent<UIMoveScript>();
         foreach (FieldInfo f in typeof(UIMoveScript).GetFields())
-            f.SetValue(move, Add<RectTransform>(canvas, f.Name));
+            f.SetValue(move, TestWorld.Add<RectTransform>(canvas, f.Name));
         move.HeadTarGet.position = new Vector3(0, 500, 0);
         move.attTarget.position = new Vector3(0, -300, 0);
-        Add<PointerMoveScript>(new GameObject("DirectionBoard"), "Pointer");
+        TestWorld.Add<PointerMoveScript>(new GameObject("DirectionBoard"), "Pointer");
         var go = new GameObject("PlayGameUI");
         go.SetActive(false);
         Image image = go.AddComponent<Image>();
@@ -177,7 +176,7 @@ public class ScreensTests
         Assert.Null(TestWorld.Message());
 
         // The reward popup: coins show the balance before the award, truncated to fen; gold shows none.
-        RewardsTests.AwardPopupPrefab();
+        TestWorld.AwardPopupPrefab();
         foreach (int count in new[] { 1, 2 })
         {
             var popup = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("UI/Task/ShowGetAwardSinginPage")).GetComponent<ShowGetAwardScript>();
@@ -189,7 +188,7 @@ public class ScreensTests
             Assert.Equal(count == 2, popup.GoldPackage.gameObject.activeSelf);
             popup.zhijieGet_But.onClick.Invoke();
             EngineHost.RunFrame();
-            Assert.Null(RewardsTests.Popup());
+            Assert.Null(TestWorld.AwardPopup());
         }
         Assert.Equal(2, EngineHost.LogLines.Count(l => l == "[Ads] feed ad closed"));
         Assert.Empty(EngineHost.Exceptions);
@@ -222,10 +221,10 @@ public class ScreensTests
         ui.AddComponent<Canvas>();
         ui.AddComponent<CanvasFootBallOneNumber>();
         ui.AddComponent<FlyDIstanceScript>();
-        Add<Image>(ui, "Progress");
-        Add<Text>(ui, "EndLevelNumText");
-        Add<RectTransform>(ui, "Progress/Marker/Distance").gameObject.AddComponent<ShowDIstanceAndMoveScript>();
-        Add<Text>(ui, "Progress/Marker/Distance/Text");
+        TestWorld.Add<Image>(ui, "Progress");
+        TestWorld.Add<Text>(ui, "EndLevelNumText");
+        TestWorld.Add<RectTransform>(ui, "Progress/Marker/Distance").gameObject.AddComponent<ShowDIstanceAndMoveScript>();
+        TestWorld.Add<Text>(ui, "Progress/Marker/Distance/Text");
         ui.SetActive(true);
         EngineHost.RunFrame();
         Assert.Equal("360", TextAt("FlyDistance/EndLevelNumText"));
@@ -304,7 +303,7 @@ public class ScreensTests
         GameControllerScript game = TestWorld.InGame();
         GameObject panel = EngineHost.Prefab("UIPrefab/CheatsPanelCanvas");
         var cheats = panel.AddComponent<CheatsSetScripts>();
-        (cheats.close_Button, cheats.set_Button) = (Add<Button>(panel, "Close"), Add<Button>(panel, "Set"));
+        (cheats.close_Button, cheats.set_Button) = (TestWorld.Add<Button>(panel, "Close"), TestWorld.Add<Button>(panel, "Set"));
         game.LevelNum = 7;
         var go = new GameObject("MiJiBut");
         go.SetActive(false);

@@ -102,6 +102,24 @@ public static class TestWorld
         return popup == null ? null : popup.GetComponent<ShowRecordUIImageScript>().ShowRecordMessageStr;
     }
 
+    /// <summary>Adds a component to the child at that path (made when missing).</summary>
+    public static T Add<T>(GameObject root, string path) where T : Component { return Child(root, path).AddComponent<T>(); }
+
+    /// <summary>The reward popup (UI/Task/ShowGetAwardSinginPage).</summary>
+    public static void AwardPopupPrefab()
+    {
+        GameObject page = EngineHost.Prefab("UI/Task/ShowGetAwardSinginPage");
+        var popup = page.AddComponent<ShowGetAwardScript>();
+        popup.showMoney_Text = Add<Text>(page, "Money");
+        popup.RedPackage = Add<Image>(page, "Red");
+        popup.GoldPackage = Add<Image>(page, "Gold");
+        popup.zhijieGet_But = Add<Button>(page, "GetButton");
+        Add<Text>(page, "AwardNumberText");
+    }
+
+    /// <summary>The reward popup now open, or null.</summary>
+    public static ShowGetAwardScript AwardPopup() { return GameObject.Find("ShowGetAwardSinginPage(Clone)")?.GetComponent<ShowGetAwardScript>(); }
+
     public static GameObject Child(GameObject parent, string path)
     {
         GameObject current = parent;
