@@ -81,7 +81,7 @@ public class RulesTests
     }
 
     [Fact]
-    public void ProgressCodesSetTheButtonsAndAClaimedTaskIsNeverReopened()
+    public void ProgressCodesSetTheButtonsAndClaimedProgressIsKept()
     {
         GameControllerScript game = TestWorld.InGame();
         MyLitJosnControllerScript save = MyToolsScript.Instance.JsonController;
