@@ -9,7 +9,7 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
 
-    public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
+    public enum RotateMode { LocalAxisAdd = 3 }
 
     public class Tween
     {
@@ -94,14 +94,11 @@ namespace DG.Tweening
             return new Tweener(target, duration, k => { Vector3 p = target.localPosition; p.y = start + (endValue - start) * k; target.localPosition = p; });
         }
 
-        /// <summary>LocalAxisAdd turns by endValue about the local axes; the other modes turn to endValue.</summary>
-        public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
+        /// <summary>Turns by endValue about the local axes (RotateMode.LocalAxisAdd, the one mode the game uses).</summary>
+        public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode)
         {
             Quaternion startLocal = target.localRotation;
-            Vector3 startEuler = target.eulerAngles;
-            if (mode == RotateMode.LocalAxisAdd)
-                return new Tweener(target, duration, k => target.localRotation = startLocal * Quaternion.Euler(endValue * k));
-            return new Tweener(target, duration, k => target.eulerAngles = Vector3.Lerp(startEuler, endValue, k));
+            return new Tweener(target, duration, k => target.localRotation = startLocal * Quaternion.Euler(endValue * k));
         }
     }
 }

@@ -18,7 +18,5 @@ namespace UnityEngine
         public T GetComponent<T>() { return gameObjectValue.GetComponent<T>(); }
 
         public Component GetComponent(Type type) { return gameObjectValue.GetComponent(type); }
-
-        public void SendMessage(string methodName, object value) { gameObjectValue.SendMessage(methodName, value); }
     }
 }

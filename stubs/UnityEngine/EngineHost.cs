@@ -206,7 +206,7 @@ namespace UnityEngine
             foreach (Coroutine c in coroutines.ToArray())
             {
                 if (c.owner != owner) continue;
-                if (key == null || Equals(key, c.methodName) || ReferenceEquals(key, c.routine) || ReferenceEquals(key, c)) Stop(c);
+                if (key == null || Equals(key, c.methodName) || ReferenceEquals(key, c.routine)) Stop(c);
             }
         }
 

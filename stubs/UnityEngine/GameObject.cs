@@ -22,11 +22,6 @@ namespace UnityEngine
 
         public GameObject(string name) : this(name, false) { }
 
-        public GameObject(string name, params Type[] components) : this(name, false)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
-
         internal GameObject(string name, bool building)
         {
             this.name = name;
@@ -119,10 +114,6 @@ namespace UnityEngine
             return null;
         }
 
-        public T[] GetComponents<T>() { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
-
-        public void SendMessage(string methodName) { SendMessage(methodName, null); }
-
         public void SendMessage(string methodName, object value)
         {
             bool received = false;
@@ -155,7 +146,5 @@ namespace UnityEngine
         {
             return EngineHost.LiveObjects().FirstOrDefault(go => go.tag == tag && go.activeInHierarchy);
         }
-
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
     }
 }

@@ -63,8 +63,6 @@ namespace UnityEngine
 
         public void StopCoroutine(IEnumerator routine) { EngineHost.StopCoroutine(this, routine); }
 
-        public void StopCoroutine(Coroutine routine) { EngineHost.StopCoroutine(this, routine); }
-
         public void StopAllCoroutines() { EngineHost.StopCoroutine(this, (object)null); }
 
         public void Invoke(string methodName, float time)
@@ -77,7 +75,5 @@ namespace UnityEngine
                 else m.Invoke(this, null);
             }, this);
         }
-
-        public void CancelInvoke() { EngineHost.CancelLater(this); }
     }
 }

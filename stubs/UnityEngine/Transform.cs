@@ -1,17 +1,15 @@
 // Stand-in for the Unity engine (UnityEngine.Transform): not Unity's code, only what the game calls.
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentValue;
         internal List<Transform> children = new List<Transform>();
         private Vector3 localPositionValue;
         private Quaternion localRotationValue = Quaternion.identity;
-        private Vector3 localScaleValue = Vector3.one;
 
         internal void CopyFrom(Transform other)
         {
@@ -19,7 +17,6 @@ namespace UnityEngine
             children = other.children;
             localPositionValue = other.localPositionValue;
             localRotationValue = other.localRotationValue;
-            localScaleValue = other.localScaleValue;
             if (parentValue != null) parentValue.children[parentValue.children.IndexOf(other)] = this;
             foreach (Transform child in children) child.parentValue = this;
         }
@@ -31,8 +28,6 @@ namespace UnityEngine
         public int childCount { get { return children.Count; } }
 
         public Transform GetChild(int index) { return children[index]; }
-
-        public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
         public void SetParent(Transform p) { SetParent(p, true); }
 
@@ -66,8 +61,6 @@ namespace UnityEngine
 
         public Quaternion localRotation { get { return localRotationValue; } set { localRotationValue = value; } }
 
-        public Vector3 localScale { get { return localScaleValue; } set { localScaleValue = value; } }
-
         public Vector3 position
         {
             get { return parentValue == null ? localPositionValue : parentValue.TransformPoint(localPositionValue); }
@@ -80,8 +73,6 @@ namespace UnityEngine
             set { localRotationValue = parentValue == null ? value : Quaternion.Inverse(parentValue.rotation) * value; }
         }
 
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-
         public Vector3 localEulerAngles { get { return localRotationValue.eulerAngles; } set { localRotationValue = Quaternion.Euler(value); } }
 
         public Vector3 right { get { return rotation * Vector3.right; } }
@@ -92,13 +83,12 @@ namespace UnityEngine
 
         public Vector3 TransformPoint(Vector3 p)
         {
-            return position + rotation * Vector3.Scale(localScaleValue, p);
+            return position + rotation * p;
         }
 
         public Vector3 InverseTransformPoint(Vector3 p)
         {
-            Vector3 local = Quaternion.Inverse(rotation) * (p - position);
-            return new Vector3(local.x / localScaleValue.x, local.y / localScaleValue.y, local.z / localScaleValue.z);
+            return Quaternion.Inverse(rotation) * (p - position);
         }
 
         public void Rotate(Vector3 axis, float angle) { localRotationValue = localRotationValue * Quaternion.AngleAxis(angle, axis); }

@@ -17,7 +17,6 @@ namespace UnityEngine.Networking
 
         public volatile bool isDone;
         public string error;
-        public long responseCode;
         public byte[] bytes = new byte[0];
         public Dictionary<string, string> headers = new Dictionary<string, string>();
 
@@ -44,7 +43,6 @@ namespace UnityEngine.Networking
             if (File.Exists(path))
             {
                 bytes = File.ReadAllBytes(path);
-                responseCode = 200;
             }
             else
             {
@@ -69,12 +67,11 @@ namespace UnityEngine.Networking
                 using (HttpResponseMessage response = await client.SendAsync(request))
                 {
                     bytes = await response.Content.ReadAsByteArrayAsync();
-                    responseCode = (long)response.StatusCode;
                     foreach (var h in response.Headers.Concat(response.Content.Headers))
                         headers[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
                     if (response.Headers.Date.HasValue && !headers.ContainsKey("DATE"))
                         headers["DATE"] = response.Headers.Date.Value.ToString("r");
-                    if (!response.IsSuccessStatusCode) error = "HTTP/1.1 " + responseCode + " " + response.ReasonPhrase;
+                    if (!response.IsSuccessStatusCode) error = "HTTP/1.1 " + (int)response.StatusCode + " " + response.ReasonPhrase;
                 }
             }
             catch (Exception e)

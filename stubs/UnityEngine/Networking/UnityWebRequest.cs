@@ -14,7 +14,6 @@ namespace UnityEngine.Networking
         public string method { get; set; }
         public UploadHandler uploadHandler { get; set; }
         public DownloadHandler downloadHandler { get; set; }
-        public CertificateHandler certificateHandler { get; set; }
 
         public UnityWebRequest(string url) : this(url, "GET") { }
 
@@ -43,8 +42,6 @@ namespace UnityEngine.Networking
         }
 
         public string error { get { return isDone ? web.error : null; } }
-
-        public long responseCode { get { return isDone ? web.responseCode : 0; } }
     }
 
     public class UnityWebRequestAsyncOperation : AsyncOperation
