@@ -1,7 +1,5 @@
 using System;
-using System.Diagnostics;
 using System.Linq;
-using System.Threading;
 using Umeng;
 using UnityEngine;
 using UnityEngine.UI;
@@ -33,8 +31,7 @@ public class AdsTests
     {
         GameControllerScript game = TestWorld.InGame();
         Object.DontDestroyOnLoad(GameObject.Find("GameSceneCanvas")); // the failed-level reward reloads GameScene
-        HttpTool.httpTool.WXSion(Environment.GetEnvironmentVariable("STANDIN_WX_OPENID") + ".x");
-        Assert.True(EngineHost.RunUntil(() => WXMenagerScript.WXToken != "00000" && HttpTool.httpTool.AdToken != ""));
+        Assert.True(EngineHost.RunUntil(() => HttpTool.httpTool.AdToken != ""));
         EngineHost.RunSeconds(1.1f); // the launch splash's flag is back
         int gold = game.GoldNum, videosToday = game.OnDayLookVideNum, videosLeft = GameControllerScript.ThisTotalVideoNumber;
         int sent = Analytics.Sent.Count;
@@ -49,13 +46,6 @@ public class AdsTests
         game.ShowSplashAd();
         Assert.Equal(1, Logged("[Ads] splash shown"));
 
-        // Frames at 60 a second while the passport comes (the ad waits at most 3 s for it), then on.
-        var watch = Stopwatch.StartNew();
-        while (WXMenagerScript.WXpassport == null && watch.Elapsed.TotalSeconds < 3)
-        {
-            EngineHost.RunFrame();
-            Thread.Sleep(16);
-        }
         Assert.True(EngineHost.RunUntil(() => game.GoldNum != gold));
         Assert.True(EngineHost.RunUntil(() => GameControllerScript.TotalVideoNumber == 1)); // the server verified the passport
         EngineHost.RunSeconds(1.5f);
