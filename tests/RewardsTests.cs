@@ -6,7 +6,6 @@ using Xunit;
 /// <summary>Jobs 9-13: online rewards, online red packet, lucky wheel, work shift, level-clear rewards.</summary>
 public class RewardsTests
 {
-
     static string TextAt(GameObject root, string path) { return root.transform.Find(path).GetComponent<Text>().text; }
 
     static Button ButtonAt(GameObject root, string path) { return root.transform.Find(path).GetComponent<Button>(); }
@@ -17,7 +16,6 @@ public class RewardsTests
         WEBTimeManagerScript.CurrentOnLineTime = seconds;
         EngineHost.RunFrame();
     }
-
 
     /// <summary>Waits for the reward popup, checks its amount and kind (1 coins, 2 gold) and closes it.</summary>
     static void ClosePopup(int amount, int count)

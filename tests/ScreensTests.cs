@@ -9,7 +9,6 @@ using Xunit;
 /// <summary>Jobs 22-26: tutorial, main screen, flight view, install permission, entry menu.</summary>
 public class ScreensTests
 {
-
     static string TextAt(string path) { return GameObject.Find(path).GetComponent<Text>().text; }
 
     /// <summary>The tutorial object, started; returns its guides one to four.</summary>
