@@ -31,7 +31,9 @@ public class AdsTests
     {
         GameControllerScript game = TestWorld.InGame();
         Object.DontDestroyOnLoad(GameObject.Find("GameSceneCanvas")); // the failed-level reward reloads GameScene
-        Assert.True(EngineHost.RunUntil(() => HttpTool.httpTool.AdToken != ""));
+        // A WeChat user of the test's own, so the server counts this player's videos alone.
+        HttpTool.httpTool.WXSion(Environment.GetEnvironmentVariable("STANDIN_WX_OPENID") + ".x");
+        Assert.True(EngineHost.RunUntil(() => WXMenagerScript.WXToken != "00000" && HttpTool.httpTool.AdToken != ""));
         EngineHost.RunSeconds(1.1f); // the launch splash's flag is back
         int gold = game.GoldNum, videosToday = game.OnDayLookVideNum, videosLeft = GameControllerScript.ThisTotalVideoNumber;
         int sent = Analytics.Sent.Count;

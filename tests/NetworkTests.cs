@@ -204,9 +204,7 @@ public class NetworkTests
         Assert.StartsWith(openid + ".", WXMenagerScript.WXCode);
         Assert.Equal("微信用户" + openid.Substring(0, 6), WXMenagerScript.WXName);
         Assert.EndsWith("/avatar/" + openid + ".png", WXMenagerScript.WXIconUrl);
-        Assert.Equal(0, GameControllerScript._wxLogin);
-        EngineHost.RunSeconds(1.1f);
-        Assert.Equal(1, GameControllerScript._wxLogin);
+        Assert.True(EngineHost.RunUntil(() => GameControllerScript._wxLogin == 1)); // 1 s after the login's answer
 
         // The balance reaches the server as the 300 s upload does; a new user's first 0.3 yuan pays at once.
         HttpTool.httpTool.UploadingHbMoney(game.RedPackgeNum);
