@@ -13,19 +13,6 @@ public class AdsTests
 
     static string[] SentSince(int count) { return Analytics.Sent.Skip(count).ToArray(); }
 
-    /// <summary>The home screen's download-task button (LoadingTask_Script), started.</summary>
-    static LoadingTask_Script DownloadTaskButton()
-    {
-        var home = new GameObject("LoadingTaskButton");
-        home.SetActive(false);
-        var script = home.AddComponent<LoadingTask_Script>();
-        script.myImage = home.AddComponent<Image>();
-        script.loading_Task_Button = home.AddComponent<Button>();
-        home.SetActive(true);
-        EngineHost.RunFrame();
-        return script;
-    }
-
     [Fact]
     public void RewardedVideoFetchesAPassportPaysOnceThenVerifiesAndCounts()
     {
@@ -224,7 +211,7 @@ public class AdsTests
         page.GetAward = new Sprite();
         page.StarUI = new Sprite();
 
-        LoadingTask_Script button = DownloadTaskButton();
+        LoadingTask_Script button = TestWorld.DownloadTaskButton();
         Assert.False(button.myImage.enabled);
         LoadingTask_Script.GetMoney_NumCishu = 1;
         Assert.False(button.myImage.enabled);
@@ -267,7 +254,7 @@ public class AdsTests
         Assert.False(LocationTool.Get.IsCanOpenDownLoadTask);
         PlayerPrefs.SetInt("GetMoney_NumCishu", 2);
 
-        LoadingTask_Script button = DownloadTaskButton();
+        LoadingTask_Script button = TestWorld.DownloadTaskButton();
         Assert.False(button.myImage.enabled);
         Assert.False(button.loading_Task_Button.enabled);
     }

@@ -167,12 +167,7 @@ public class NetworkTests
             toggle.AddComponent<SelectMoneySumScript>();
         }
         // The main screen's download-task button, which WXQuery's record count unlocks.
-        var task = new GameObject("LoadingTaskButton");
-        task.SetActive(false);
-        var loadingTask = task.AddComponent<LoadingTask_Script>();
-        loadingTask.myImage = task.AddComponent<Image>();
-        loadingTask.loading_Task_Button = task.AddComponent<Button>();
-        task.SetActive(true);
+        TestWorld.DownloadTaskButton();
 
         GameObject page = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("UI/UIPage/RedPackage/GetMoney"));
         EngineHost.RunFrame();

@@ -102,6 +102,19 @@ public static class TestWorld
         return popup == null ? null : popup.GetComponent<ShowRecordUIImageScript>().ShowRecordMessageStr;
     }
 
+    /// <summary>The main screen's download-task button (LoadingTask_Script), started.</summary>
+    public static LoadingTask_Script DownloadTaskButton()
+    {
+        var home = new GameObject("LoadingTaskButton");
+        home.SetActive(false);
+        var script = home.AddComponent<LoadingTask_Script>();
+        script.myImage = home.AddComponent<Image>();
+        script.loading_Task_Button = home.AddComponent<Button>();
+        home.SetActive(true);
+        EngineHost.RunFrame();
+        return script;
+    }
+
     /// <summary>Adds a component to the child at that path (made when missing).</summary>
     public static T Add<T>(GameObject root, string path) where T : Component { return Child(root, path).AddComponent<T>(); }
 
