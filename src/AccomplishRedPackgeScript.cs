@@ -113,10 +113,10 @@ public class AccomplishRedPackgeScript : MonoBehaviour
             case GetAwardKing.singin:
                 if (count == 1)
                 {
+                    GameControllerScript.Instance.RedPackgeNum += redPackageNumber;
                     SingManagerScript.SingInNumber++;
                     GameObject.Find("SinginCanvas(Clone)").transform.Find("SinginBGImage/SingInBG").GetComponent<CreatSingInScript>().CreatSinginNum();
                     SinginTanhaoShwo.weatherSings = 1;
-                    GameControllerScript.Instance.RedPackgeNum += redPackageNumber;
 
                     SingInbutScript.Action_ButtonSing();
 #if UNITY_EDITOR

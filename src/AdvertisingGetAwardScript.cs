@@ -74,6 +74,7 @@ public class AdvertisingGetAwardScript : MonoBehaviour
                 break;
             // 本方法是:支线任务
             case LookVideoEnumKing.LineTaskVoido:
+                UnityDoDesSingle<StatisticsManager>.Get.SetEventId(StatisticsConfig.EventId.TaskMultiFoldVideo);
                 AdvLineTaskVoidGetAward();
                 break;
             // 本方法是:每日任务
@@ -122,9 +123,8 @@ public class AdvertisingGetAwardScript : MonoBehaviour
                 UnityDoDesSingle<StatisticsManager>.Get.SetEventId(StatisticsConfig.EventId.HBVideo);
                 AdvLevelRedPackageGetMoneyLookVideGetAward();
                 break;
-            // No statistics event id is set for this kind, so SendEvent below runs with whatever
-            // id was set last.
             case LookVideoEnumKing.GoWorkGetRedLookVide:
+                UnityDoDesSingle<StatisticsManager>.Get.SetEventId(StatisticsConfig.EventId.TimeJobVideo);
                 // 通关暴红包
                 GoWorkGetRedLookVideGetAward();
                 break;
@@ -235,6 +235,7 @@ public class AdvertisingGetAwardScript : MonoBehaviour
     /// </summary>
     private static void AdvLineTaskVoidGetAward()
     {
+        AccomplishRedPackgeScript.Action_AwardRedPackageNumber();
         GameControllerScript.Instance.HaveNewLineTaskAccomplish -= 1;
         GameControllerScript.Instance.RedPackgeNum = GameControllerScript.Instance.RedPackgeNum + adv_RedPackageNumber;
         MyToolsScript.Instance.JsonController.SaveDateToLitJson(JsonDateNameEnum.lineArr, adv_LineTaskID, TaskDataEnum.progress, 1.3f);

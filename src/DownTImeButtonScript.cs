@@ -31,8 +31,6 @@ public class DownTImeButtonScript : MonoBehaviour
             {
                 int _nowTime = WeatherSetSingin();
 
-                // At 120 seconds elapsed the minute below is -1 and the seconds 59, so the text
-                // shows "0-1 : 59" for that second.
                 if (_nowTime <= maxMintue * 60)
                 {
                     textBG.SetActive(true);
@@ -49,14 +47,13 @@ public class DownTImeButtonScript : MonoBehaviour
                         showDownText.text ="0" + _timeMinute.ToString() + " : 0" + _timeSecond.ToString();
                     }
                     MyToolsScript.Instance.UISetEnable(typeof(Button), false, this.transform.parent);
-                    // Buttons come back only if a frame lands on elapsed 119 exactly; if that
-                    // second is skipped, the key stays and the buttons stay disabled.
-                    if (_timeMinute ==0 && _timeSecond == 0)
-                    {
-                        MyToolsScript.Instance.UISetEnable(typeof(Button), true, this.transform.parent);
-                        PlayerPrefs.DeleteKey("ButtonTimerTask");
-                        textBG.SetActive(false);
-                    }
+                }
+                // Buttons come back once elapsed reaches 119, even when a poll skips that second.
+                if (_nowTime >= maxMintue * 60 - 1)
+                {
+                    MyToolsScript.Instance.UISetEnable(typeof(Button), true, this.transform.parent);
+                    PlayerPrefs.DeleteKey("ButtonTimerTask");
+                    textBG.SetActive(false);
                 }
             }
             yield return null;

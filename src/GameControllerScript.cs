@@ -931,11 +931,10 @@ public class GameControllerScript : MonoBehaviour
                     }
                     break;
                 case (int)EveryDayTaskEnum.allEnd:
-                    // This type is always saved as 1.1 and counted as claimable unless its
-                    // progress is 1.3.
-                    MyToolsScript.Instance.JsonController.SaveDateToLitJson(JsonDateNameEnum.evelyDayArr, tasksState[i].id, TaskDataEnum.progress, 1.1f);
-                    if (tasksState[i].progress != 1.3f)
+                    // This type is saved as 1.1 and counted as claimable until it is claimed.
+                    if (tasksState[i].progress < 1.25f)
                     {
+                        MyToolsScript.Instance.JsonController.SaveDateToLitJson(JsonDateNameEnum.evelyDayArr, tasksState[i].id, TaskDataEnum.progress, 1.1f);
                         HaveNewTaskAccomplish += 1;
                     }
                     break;
@@ -966,8 +965,8 @@ public class GameControllerScript : MonoBehaviour
             //查看是否已经完成
             if (LevelNum - 1 >= StaticData.Ins.LinetaskdateDataAutoDate[i].level && lineProgress[i - 1].progress != 1.3f)
             {
-                // This only changes the in-memory copy and does not save it.
                 lineProgress[i - 1].progress = 1;
+                MyToolsScript.Instance.JsonController.SaveDateToLitJson(JsonDateNameEnum.lineArr, lineProgress[i - 1].id, TaskDataEnum.progress, 1);
                 HaveNewLineTaskAccomplish += 1;
             }
         }

@@ -94,9 +94,9 @@ public class GoWorkPanle : MonoBehaviour
     /// </summary>
     public void GoWorkOrGetAward()
     {
-        // The remaining-work and daily-ad checks run before either branch, so collecting also
-        // needs an ad left today.
-        if (GoToWorkNumber <= 0)
+        // The remaining-work check is for starting a shift; the daily-ad check runs before either
+        // branch, so collecting also needs an ad left today.
+        if (ThisCount == 0 && GoToWorkNumber <= 0)
         {
             GameControllerScript.ToolMessage_Action("今日打工次数已经用完!");return;
         }

@@ -20,8 +20,8 @@ public class LineOrEveryDayScript : MonoBehaviour
         line_But = lineButton_obj.GetComponent<Button>();
         evelyDay_But = evelyDayButton_obj.GetComponent<Button>();
         evelyDay_But.onClick.AddListener(ShowEvelyDayTask);
-        // The daily list is shown first; line_But gets no listener here, so ShowLineTask is not
-        // reached from this script.
+        line_But.onClick.AddListener(ShowLineTask);
+        // The daily list is shown first.
         ShowEvelyDayTask();
     }
     private void ShowLineTask()
@@ -32,6 +32,7 @@ public class LineOrEveryDayScript : MonoBehaviour
         MyToolsScript.Instance.GameObjectShowOrHide(false, lineButton_obj.gameObject);
         MyToolsScript.Instance.GameObjectShowOrHide(true, evelyDayButton_obj.gameObject);
         _king = TaskKingEnum.LinTask;
+        GameControllerScript.Instance.LineTaskProgress();
         CreatTaskList();
     }
     private void ShowEvelyDayTask()

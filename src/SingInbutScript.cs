@@ -37,6 +37,7 @@ public class SingInbutScript : MonoBehaviour
         // The check-in time is stored before the reward popup opens. From then on WeatherSinginDay
         // reports false until the network date moves past it.
         SingManagerScript.LastSingInTime = WEBTimeManagerScript.CurrentTime;
+        GameControllerScript.Instance.OnDayWeatherSingin++;
         // The callback is kept in a static field so the reward popup can grey out this button once
         // the reward is taken.
         Action_ButtonSing = delegate

@@ -94,9 +94,9 @@ public class AdsTests
         Watch(LookVideoEnumKing.OFFLineGoldLookVideo, "Event:OfflineGoldVideo", "Event:RewardedVideo");
         Assert.Equal(gold + 50, game.GoldNum);
 
-        // Work shift: 150 coins and the reward popup; it sets no event id, so the last one is sent.
+        // Work shift: 150 coins and the reward popup.
         AdvertisingGetAwardScript.adv_RedPackageNumber = 150;
-        Watch(LookVideoEnumKing.GoWorkGetRedLookVide, "Event:OfflineGoldVideo", "Event:RewardedVideo");
+        Watch(LookVideoEnumKing.GoWorkGetRedLookVide, "Event:TimeJobVideo", "Event:RewardedVideo");
         Assert.Equal(coins + 350, game.RedPackgeNum);
         Assert.Equal("150", GameObject.Find("ShowGetAwardSinginPage(Clone)/AwardNumberText").GetComponent<Text>().text);
         Assert.Equal($"当前余额:{coins + 200}红包币≈0.02元", TestWorld.AwardPopup().showMoney_Text.text);

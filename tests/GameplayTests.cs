@@ -187,6 +187,20 @@ public class GameplayTests
         Assert.Equal("2", badgeText.text); // tasks 4 and 5
         Assert.StartsWith("01 : 5", Row(5).getTaskAward.transform.Find("ButtonBG/DownTimeBGImage/Text").GetComponent<Text>().text);
         Assert.False(Row(5).getTaskAward.GetComponent<Button>().enabled);
+        // A poll that skips second 119 still gives the buttons back.
+        PlayerPrefs.SetString("ButtonTimerTask", System.DateTime.Parse(WEBTimeManagerScript.CurrentTime).AddSeconds(-125).ToString());
+        EngineHost.RunFrame();
+        Assert.True(Row(5).getTaskAward.GetComponent<Button>().enabled);
+        Assert.False(PlayerPrefs.HasKey("ButtonTimerTask"));
+
+        game.OnDayButtonLookVideo = 9; // the tenth video claims the task for the day
+        EngineHost.RunFrame();
+        Press(Row(5).getTaskAward);
+        Assert.True(EngineHost.RunUntil(() => game.OnDayButtonLookVideo == 10));
+        EngineHost.RunFrames(2);
+        Assert.Equal(160, game.RedPackgeNum);
+        Assert.True(Row(5).UpGetAward.activeSelf && !Row(5).getTaskAward.activeSelf);
+        Assert.Equal("1", badgeText.text); // task 4
         Assert.Empty(EngineHost.Exceptions);
     }
 
@@ -195,26 +209,36 @@ public class GameplayTests
     {
         GameControllerScript game = TestWorld.InGame();
         game.LevelNum = 12; // 11 cleared: tasks 1 (level 5) and 2 (level 10)
-        game.LineTaskProgress();
-        Assert.Equal(2, game.HaveNewLineTaskAccomplish);
-        Assert.All(MyToolsScript.Instance.JsonController.ReadLitJson().lineArr, t => Assert.Equal(0, t.progress));
         TaskPagePrefabs();
         AwardPagePrefab();
         MyToolsScript.Instance.CreatUGUI(UINameEnum.TaskPageCanvas);
         EngineHost.RunFrames(2);
-        AccomplishRedPackgeScript.awardking_Enum = GetAwardKing.lineTask; // as a main-line row's claim button sets it
-        AccomplishRedPackgeScript.linetaskID = 2;
-        MyToolsScript.Instance.CreatUGUI(UINameEnum.CongratulationPackge);
+        Press(GameObject.Find("TaskPageCanvas(Clone)/TaskHomePage/TaskBGImage/ButBGImage/LineTaskBut")); // the main-line tab
+        EngineHost.RunFrames(2);
+        Assert.Equal(2, game.HaveNewLineTaskAccomplish);
+        Assert.Equal(new double[] { 1, 1, 0 }, MyToolsScript.Instance.JsonController.ReadLitJson().lineArr.Take(3).Select(t => t.progress));
+        Assert.Equal(10, Rows().Length);
+        Assert.True(Row(2).getTaskAward.activeSelf && Row(3).gotoAccomplishTask.activeSelf);
+
+        Press(Row(2).getTaskAward);
         EngineHost.RunFrame();
         Transform award = GameObject.Find("CongratulationPackge(Clone)").transform;
         Assert.Equal("150", award.Find("AwardNumberText").GetComponent<Text>().text);
         Press(award.Find("NextButton").gameObject);
-
+        EngineHost.RunFrames(2);
         Assert.Equal(150, game.RedPackgeNum);
         Assert.Equal(1, game.HaveNewLineTaskAccomplish);
-        Assert.Equal(1.3f, MyToolsScript.Instance.JsonController.ReadLitJson().lineArr[1].progress);
+        Assert.True(Row(2).UpGetAward.activeSelf);
+
+        Press(Row(1).getTaskAward); // ×3 by video: the page closes, so its Next cannot pay again
+        EngineHost.RunFrame();
+        Press(GameObject.Find("CongratulationPackge(Clone)/DoubleAwardGetBut"));
+        Assert.True(EngineHost.RunUntil(() => game.RedPackgeNum == 450));
+        EngineHost.RunFrames(2);
+        Assert.Null(GameObject.Find("CongratulationPackge(Clone)"));
+        Assert.True(Row(1).UpGetAward.activeSelf);
         game.LineTaskProgress();
-        Assert.Equal(1, game.HaveNewLineTaskAccomplish);
+        Assert.Equal(0, game.HaveNewLineTaskAccomplish);
         Assert.Empty(EngineHost.Exceptions);
     }
 
@@ -253,20 +277,21 @@ public class GameplayTests
         Assert.True(button.enabled);
         button.onClick.Invoke();
         EngineHost.RunFrame();
-        Press(GameObject.Find("CongratulationPackge(Clone)/NextButton"));
-        Assert.Equal(50, game.RedPackgeNum);
-        Assert.Equal(1, SingManagerScript.SingInNumber);
+        Press(GameObject.Find("CongratulationPackge(Clone)/DoubleAwardGetBut"));
+        Assert.True(EngineHost.RunUntil(() => SingManagerScript.SingInNumber == 1));
+        Assert.Equal(150, game.RedPackgeNum); // 3·50
         Assert.False(button.enabled);
         Assert.False(SingManagerScript.WeatherSinginDay());
+        Assert.Equal(1, MyToolsScript.Instance.JsonController.ReadLitJson().evelyDayArr[1].progress); // the sign-in task is done
 
         SingManagerScript.LastSingInTime = System.DateTime.Parse(WEBTimeManagerScript.CurrentTime).AddDays(-1).ToString();
         button = OpenBoard();
         Assert.True(button.enabled);
         button.onClick.Invoke();
         EngineHost.RunFrame();
-        Press(GameObject.Find("CongratulationPackge(Clone)/DoubleAwardGetBut"));
-        Assert.True(EngineHost.RunUntil(() => SingManagerScript.SingInNumber == 2));
-        Assert.Equal(200, game.RedPackgeNum); // 50 + 3·50
+        Press(GameObject.Find("CongratulationPackge(Clone)/NextButton"));
+        Assert.Equal(200, game.RedPackgeNum); // day 2 pays 50, not day 3's 60
+        Assert.Equal(2, SingManagerScript.SingInNumber);
         Assert.False(button.enabled);
 
         var pays = new int[7];

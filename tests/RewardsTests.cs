@@ -251,19 +251,16 @@ public class RewardsTests
 
             int before = game.RedPackgeNum;
             work.GetComponent<Button>().onClick.Invoke();
-            if (shift == 5)
-            {
-                // The fifth start used up the day's shifts, and the check runs before the collect too.
-                Assert.Equal("今日打工次数已经用完!", TestWorld.Message());
-                Assert.Equal(before, game.RedPackgeNum);
-                break;
-            }
             Assert.Same(prefab.button_Sprite_Arr[0], work.GetComponent<Image>().sprite);
             ClosePopup(150, 1);
             Assert.Equal(before + 150, game.RedPackgeNum);
             work.parent.GetComponent<GoWorkPanle>().close_Button.onClick.Invoke();
             EngineHost.RunFrame();
         }
+        // The fifth shift was paid; a sixth does not start today.
+        openPage().GetComponent<Button>().onClick.Invoke();
+        Assert.Equal("今日打工次数已经用完!", TestWorld.Message());
+        Assert.Null(GameObject.Find("GoWorkCanvas(Clone)").transform.Find("Panel/GoWorkButton/DownTimeTextImage(Clone)"));
         Assert.Empty(EngineHost.Exceptions);
     }
 

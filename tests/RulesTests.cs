@@ -95,12 +95,12 @@ public class RulesTests
         game.OnDayLookVideNum = 7;      // task 4: 7 of 5
 
         double[] progress = save.ReadLitJson().evelyDayArr.Select(t => t.progress).ToArray();
-        Assert.Equal(new double[] { 1.3f, 1.25, 2 / 3f, 1, 1.1f }, progress); // the video-button task is saved as 1.1
-        Assert.Equal(2, game.HaveNewTaskAccomplish); // tasks 4 and 5
+        Assert.Equal(new double[] { 1.3f, 1.25, 2 / 3f, 1, 1.3f }, progress);
+        Assert.Equal(1, game.HaveNewTaskAccomplish); // task 4
 
         save.SaveDateToLitJson(JsonDateNameEnum.evelyDayArr, 5, TaskDataEnum.progress, 0);
         game.OnDayAccomplishLevel = 2;
-        Assert.Equal(1.1f, save.ReadLitJson().evelyDayArr[4].progress); // the video-button task is always ready
+        Assert.Equal(1.1f, save.ReadLitJson().evelyDayArr[4].progress); // the video-button task is ready until claimed
         Assert.Equal(2, game.HaveNewTaskAccomplish);
 
         GameplayTests.TaskPagePrefabs();
