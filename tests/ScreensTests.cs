@@ -336,13 +336,16 @@ public class ScreensTests
     }
 
     [Fact]
-    public void EntryMenuDrawsEachFrameAndLoadsNoSceneWithoutInput()
+    public void EntryMenuLoadsNoSceneWithoutInputAndThePushDemoOnPush()
     {
         TestWorld.New();
         new GameObject("Entry").AddComponent<Entry>();
         EngineHost.RunFrames(3);
         Assert.Equal("GameScene", SceneManager.GetActiveScene().name);
         Assert.DoesNotContain(EngineHost.LogLines, l => l.StartsWith("[EngineHost] scene"));
+        GUI.Press = "Push";
+        EngineHost.RunFrame();
+        Assert.Equal("PushDemo", SceneManager.GetActiveScene().name);
         Assert.Empty(EngineHost.Exceptions);
     }
 }
