@@ -8,6 +8,11 @@ public class DownLoadTaskTool : UnityDoDesSingle<DownLoadTaskTool>
 {
     public void StartTask()
     {
+        if (Loading_TaskPage_Script.Task_Today_LoadingAppNum <= 0)
+        {
+            GameControllerScript.ToolMessage_Action("今日下载任务次数已经用完!");
+            return;
+        }
         int avdID = AdManager.Get.AvdID;
         StatisticsManager.Get.SetEventId(avdID == 0 ? StatisticsConfig.EventId.StartDownLoadCSJTaskNum : StatisticsConfig.EventId.StartDownLoadYLBTaskNum);
         StatisticsManager.Get.SendEvent();

@@ -243,6 +243,17 @@ public class AdsTests
         EngineHost.RunFrame();
         Assert.Equal("1000", GameObject.Find("ShowGetAwardSinginPage(Clone)/AwardNumberText").GetComponent<Text>().text);
         Assert.Equal($"当前余额:{coins}红包币≈0.00元", TestWorld.AwardPopup().showMoney_Text.text);
+
+        for (int i = 0; i < 4; i++) // the day's other four, then a sixth is refused
+        {
+            page.startLoading_Button.onClick.Invoke();
+            Assert.True(EngineHost.RunUntil(() => page.Count == 1));
+            page.startLoading_Button.onClick.Invoke();
+        }
+        page.startLoading_Button.onClick.Invoke();
+        Assert.Equal("今日下载任务次数已经用完!", TestWorld.Message());
+        Assert.Equal(coins + 5000, game.RedPackgeNum);
+        Assert.Equal("今日剩余: 0次", page.showNum.text);
         Assert.Empty(EngineHost.Exceptions);
     }
 
