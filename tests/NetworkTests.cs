@@ -200,6 +200,16 @@ public class NetworkTests
         Assert.Equal("微信用户" + openid.Substring(0, 6), WXMenagerScript.WXName);
         Assert.EndsWith("/avatar/" + openid + ".png", WXMenagerScript.WXIconUrl);
         Assert.True(EngineHost.RunUntil(() => GameControllerScript._wxLogin == 1)); // 1 s after the login's answer
+        void Video() // the server's part of a watched video (AdManager: GetPassportNow, then PostVerify)
+        {
+            string passport = WXMenagerScript.WXpassport;
+            int count = GameControllerScript.TotalVideoNumber;
+            HttpTool.httpTool.GetPassportNow();
+            Assert.True(EngineHost.RunUntil(() => WXMenagerScript.WXpassport != passport));
+            HttpTool.httpTool.PostVerify(0);
+            Assert.True(EngineHost.RunUntil(() => GameControllerScript.TotalVideoNumber != count));
+        }
+        for (int i = 0; i < 8; i++) Video();
 
         // The balance reaches the server as the 300 s upload does; a new user's first 0.3 yuan pays at once.
         HttpTool.httpTool.UploadingHbMoney(game.RedPackgeNum);
@@ -235,7 +245,10 @@ public class NetworkTests
         TestWorld.Child(panel, "BgImage/LookVideoNum").AddComponent<Text>();
         page.withdrawDeposit_Button.onClick.Invoke();
         EngineHost.RunFrame();
-        Assert.Equal("提现0.3元至少需要观看8次视频", GameObject.Find("GetMoneyLooKVideoPanelCanvas(Clone)/Panel").GetComponent<GetMoneyXianZhiLookVideo>().showTextNum.text);
+        look = GameObject.Find("GetMoneyLooKVideoPanelCanvas(Clone)/Panel").GetComponent<GetMoneyXianZhiLookVideo>();
+        Assert.Equal("提现0.3元至少需要观看8次视频", look.showTextNum.text);
+        Video(); // the server counts the videos since the withdrawal
+        Assert.Equal("当前观看次数<color=red>1</color> 次", look.showText_CurrentNum.text);
         GameControllerScript.TotalVideoNumber = 300;
         Amount("MoneyButtons/10").isOn = true;
         Assert.Equal("该提现通道繁忙,请使用其他通道提现", Press(page));

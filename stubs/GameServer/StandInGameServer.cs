@@ -244,6 +244,7 @@ namespace GameServer
                     if (acc.Diamond < fee * 100) return Fail("余额不足");
                     acc.Diamond -= fee * 100;
                     acc.HasWithdrawal = 1;
+                    Array.Clear(acc.Videos); // the videos count since the last withdrawal
                     if (order.Length > 0) acc.Orders.Add(order);
                     acc.Records.Add((fee, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)));
                     return Ok(new JsonObject { ["fee"] = fee, ["pay_order_no"] = order });
