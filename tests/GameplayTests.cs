@@ -163,12 +163,7 @@ public class GameplayTests
         Assert.Equal("1/3", Row(3).transform.Find("TaskProgressNumText").GetComponent<Text>().text);
         Assert.True(Row(1).getTaskAward.activeSelf && Row(3).gotoAccomplishTask.activeSelf);
 
-        Press(Row(1).getTaskAward); // picktype 0: the reward page
-        EngineHost.RunFrame();
-        Transform award = GameObject.Find("CongratulationPackge(Clone)").transform;
-        Assert.Equal("100", award.Find("AwardNumberText").GetComponent<Text>().text);
-        Press(award.Find("NextButton").gameObject);
-        EngineHost.RunFrames(2);
+        ClaimOnTheRewardPage(Row(1), "100"); // picktype 0: the reward page
         Assert.Equal(100, game.RedPackgeNum);
         Assert.Equal("2", badgeText.text);
         Assert.True(Row(1).UpGetAward.activeSelf);
@@ -220,12 +215,7 @@ public class GameplayTests
         Assert.Equal(10, Rows().Length);
         Assert.True(Row(2).getTaskAward.activeSelf && Row(3).gotoAccomplishTask.activeSelf);
 
-        Press(Row(2).getTaskAward);
-        EngineHost.RunFrame();
-        Transform award = GameObject.Find("CongratulationPackge(Clone)").transform;
-        Assert.Equal("150", award.Find("AwardNumberText").GetComponent<Text>().text);
-        Press(award.Find("NextButton").gameObject);
-        EngineHost.RunFrames(2);
+        ClaimOnTheRewardPage(Row(2), "150");
         Assert.Equal(150, game.RedPackgeNum);
         Assert.Equal(1, game.HaveNewLineTaskAccomplish);
         Assert.True(Row(2).UpGetAward.activeSelf);
@@ -366,6 +356,17 @@ public class GameplayTests
     static TaskIDScript Row(int id) { return Rows().Single(r => r.ID == id); }
 
     static void Press(GameObject button) { button.GetComponent<Button>().onClick.Invoke(); }
+
+    /// <summary>Presses a row's claim button, checks the amount the reward page shows and takes it ×1.</summary>
+    static void ClaimOnTheRewardPage(TaskIDScript row, string shown)
+    {
+        Press(row.getTaskAward);
+        EngineHost.RunFrame();
+        Transform award = GameObject.Find("CongratulationPackge(Clone)").transform;
+        Assert.Equal(shown, award.Find("AwardNumberText").GetComponent<Text>().text);
+        Press(award.Find("NextButton").gameObject);
+        EngineHost.RunFrames(2);
+    }
 
     static string Label(string path) { return GameObject.Find(path).GetComponent<Text>().text; }
 
