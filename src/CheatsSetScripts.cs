@@ -27,6 +27,7 @@ public class CheatsSetScripts : MonoBehaviour
     {
         AndroidJavaClass judge = new AndroidJavaClass("com.solrezo.install.Tool");
         bool good = judge.CallStatic<bool>("lacksPermission", YLBAdManager.GetActivity());
+        judge.Dispose();
         return good;
     }
 

@@ -46,6 +46,12 @@ public class DownLoadTool : UnityDoDesSingle<DownLoadTool>
 
         yield return uwr;
      
+        if (!string.IsNullOrEmpty(uwr.error))
+        {
+            Debug.LogError("WebUtils error: " + uwr.error);
+            uwr.Dispose();
+            yield break;
+        }
         if (url.Substring(0,4)=="http")
         {
             Debug.Log(GetSavePath(url + _suffix, ""));
@@ -54,6 +60,7 @@ public class DownLoadTool : UnityDoDesSingle<DownLoadTool>
         }else{
             Debug.Log("读取本地资源");
         }
+        uwr.Dispose();
 
         if (callback != null) callback(GetSavePath(url + _suffix,_suffix));
     }

@@ -52,7 +52,7 @@ public class HttpControl  {
 
         UnityWebRequestAsyncOperation ao = webRequest.SendWebRequest();
         yield return ao;
-        if (ao.webRequest.isDone)
+        if (ao.webRequest.isDone && string.IsNullOrEmpty(ao.webRequest.error))
         {
             Debug.Log("SendMsg:  "+ url + ao.webRequest.downloadHandler.text + url);
             if (incident != null &&incident.OnCompleted!=null)
@@ -64,7 +64,9 @@ public class HttpControl  {
         else
         {
             Debug.Log("error receiving.");
+            this.isWancheng = true;
         }
+        webRequest.Dispose();
     }
 
 
@@ -78,7 +80,7 @@ public class HttpControl  {
         uwr.downloadHandler = downloadHandler;
         UnityWebRequestAsyncOperation ao = uwr.SendWebRequest();
         yield return ao;
-        if (ao.webRequest.isDone)
+        if (ao.webRequest.isDone && string.IsNullOrEmpty(ao.webRequest.error))
         {
             if (action != null)
                 action(downloadHandler.texture);
@@ -87,6 +89,7 @@ public class HttpControl  {
         {
             Debug.Log("error receiving.");
         }
+        uwr.Dispose();
 
     }
 

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 public class HttpPostListConfig
 {
 
-    private const string UrlTop = "http://api.redpacket.example:15003/"; //正式环境
+    private const string UrlTop = "https://api.redpacket.example:15003/"; //正式环境
 
 
     /// <summary>

@@ -222,7 +222,8 @@ public class HttpTool : MonoBehaviour
     {
         get
         {
-            if (getgameData == null) getgameData = HttpPostListConfig.GetGameData;
+            // 每次请求一个新的, 同时进行的两个请求不会覆盖对方的回调
+            getgameData = HttpPostListConfig.GetGameData;
             return getgameData;
 
         }
@@ -231,7 +232,8 @@ public class HttpTool : MonoBehaviour
 
     public void GetHbMoney(Action<int,int> action = null)
     {
-        GetgameData.incident.OnCompleted = (string data) =>
+        HttpControl post = GetgameData;
+        post.incident.OnCompleted = (string data) =>
          {
              JsonData outData = JsonMapper.ToObject(data);
              try
@@ -250,14 +252,14 @@ public class HttpTool : MonoBehaviour
 
 
              }
-             catch (Exception)
+             catch (Exception e)
              {
-
+                 Debug.Log(e.Message);
 
              }
 
          };
-        StartCoroutine(HttpRank(null, GetgameData));
+        StartCoroutine(HttpRank(null, post));
 
     }
 
@@ -330,7 +332,8 @@ public class HttpTool : MonoBehaviour
 
     public void GetHBMaxNumber(Action<int> action = null)
     {
-        GetgameData.incident.OnCompleted = (string data) =>
+        HttpControl post = GetgameData;
+        post.incident.OnCompleted = (string data) =>
         {
             JsonData outData = JsonMapper.ToObject(data);
             try
@@ -342,13 +345,13 @@ public class HttpTool : MonoBehaviour
                 }
                 
             }
-            catch (Exception)
+            catch (Exception e)
             {
-
+                Debug.Log(e.Message);
             }
 
         };
-        StartCoroutine(HttpRank(null, GetgameData));
+        StartCoroutine(HttpRank(null, post));
 
     }
 
@@ -493,9 +496,10 @@ public class HttpTool : MonoBehaviour
                     }
                     else { WeatherLoadPageOffLine.CountLoadSceneUpNewApk = 0; }
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
-
+                    Debug.Log(e.Message);
+                    WeatherLoadPageOffLine.CountLoadSceneUpNewApk = 0;
                 }
             }
 

@@ -51,6 +51,7 @@ public class MiJiSetAdvScriptt : MonoBehaviour
     {
         AndroidJavaClass judge = new AndroidJavaClass("com.solrezo.install.Tool");
         bool good = judge.CallStatic<bool>("lacksPermission", YLBAdManager.GetActivity());
+        judge.Dispose();
         return good;
     }
 }

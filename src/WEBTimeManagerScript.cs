@@ -132,6 +132,7 @@ public class WEBTimeManagerScript : MonoBehaviour
                 }
                 RecordTime(dateValue);
             }
+            www.Dispose();
             yield return new WaitForSeconds(1); //等 1 秒。
         }
     }
@@ -178,9 +179,9 @@ public class WEBTimeManagerScript : MonoBehaviour
     /// <param name="_value"></param>
     public void RecordTime(string _value)
     {
-        // The stored string uses the device culture's DateTime.ToString format, and every later
-        // GetTimeSqite call has to be able to split it.
-        CurrentTime = GMT2Local(_value).ToString();//获取当前网络时间存储
+        // The stored string has one form in every device culture (as zh-CN writes it, e.g.
+        // "2026/12/14 05:36:15"), so every later GetTimeSqite call can split it.
+        CurrentTime = GMT2Local(_value).ToString("yyyy/M/d HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);//获取当前网络时间存储
         if (count == 0)
         {
             startTimer_BeiJing = CurrentTime;
@@ -213,6 +214,7 @@ public class WEBTimeManagerScript : MonoBehaviour
         {
             CurrentOnLineTime = 0;
             LastUpLineTimerOnLine = 0;
+            startTimer_BeiJing = CurrentTime;
             OnLineTimeManagerScript.OnLineGetAwardCount = 0;
             LuckyTruntableControllerScript.LuckyDrowNumber = 10;
             GameControllerScript.ThisTotalVideoNumber = 30;
@@ -271,8 +273,8 @@ public class WEBTimeManagerScript : MonoBehaviour
     {
         int[] result = GetTimeSqite(CurrentTime);
         int[] startTimerC = GetTimeSqite(startTimer_BeiJing);
-        // Seconds since midnight, so 10:05:09 gives (10*60+5)*60+9 = 36309. The difference is only
-        // correct while the session stays within the same day.
+        // Seconds since midnight, so 10:05:09 gives (10*60+5)*60+9 = 36309. IsTwoDay moves the
+        // session start to the new day, so both times fall on the same day.
         int x = CountSec(result[3], result[4], result[5]);
         int y = CountSec(startTimerC[3], startTimerC[4], startTimerC[5]);
         CurrentOnLineTime = x - y + LastUpLineTimerOnLine;//存储当前上线的时间

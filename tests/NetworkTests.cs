@@ -15,6 +15,14 @@ public class NetworkTests
 
     static bool Logged(string part) => EngineHost.LogLines.Any(l => l.Contains(part));
 
+    /// <summary>Makes the call while the server cannot be reached (nothing listens on port 1).</summary>
+    static void Unreachable(Action call)
+    {
+        Environment.SetEnvironmentVariable("STANDIN_SERVER", "http://127.0.0.1:1");
+        try { call(); }
+        finally { Environment.SetEnvironmentVariable("STANDIN_SERVER", "http://127.0.0.1:" + TestWorld.Server.Port); }
+    }
+
     [Fact]
     public void WebTimeKeepsCurrentTimeAndOnlineSecondsAndANewDayResetsEveryDailyCounterOnce()
     {
@@ -77,6 +85,18 @@ public class NetworkTests
         Assert.True(Math.Abs((once.timer_BeiJing - DateTime.Now).TotalSeconds) < 10);
         EngineHost.RunSeconds(3);
         Assert.Equal(1, EngineHost.LogLines.Count(l => l.Contains("的 北京时间：")));
+
+        // On an en-US device, in a session that began at 23:00 and runs past midnight (no frames run between).
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+        string Gmt(DateTime local) => local.ToUniversalTime().ToString("r");
+        web.startTimer_BeiJing = WEBTimeManagerScript.LastOnLineTime = "2026/12/14 23:00:00";
+        web.RecordTime(Gmt(new DateTime(2026, 12, 14, 23, 30, 0)));
+        Assert.Equal("2026/12/14 23:30:00", WEBTimeManagerScript.CurrentTime);
+        Assert.Equal(1800, WEBTimeManagerScript.CurrentOnLineTime);
+        web.RecordTime(Gmt(new DateTime(2026, 12, 15, 0, 30, 0))); // a new day: the online seconds start again
+        Assert.Equal(0, WEBTimeManagerScript.CurrentOnLineTime);
+        web.RecordTime(Gmt(new DateTime(2026, 12, 15, 0, 31, 0)));
+        Assert.Equal(60, WEBTimeManagerScript.CurrentOnLineTime);
         Assert.Empty(EngineHost.Exceptions);
     }
 
@@ -276,10 +296,18 @@ public class NetworkTests
         GameControllerScript game = TestWorld.Launch();
         HttpTool tool = game.GetComponent<HttpTool>();
         Assert.True(EngineHost.RunUntil(() => tool.AdToken != "" && Logged("RefreshApk") && Logged("获网络数据")));
+        Assert.True(Logged("SendMsg:  https://api.redpacket.example:15003/stat/newuser"));
         int[] Config(string name) => (int[])typeof(AdManager).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AdManager.Get);
         Assert.Equal(new[] { 0, 1, 2, 3, 4 }, Config("rank"));
         Assert.Equal(new[] { 3, 2, 1, 1, 1 }, Config("eachNum"));
         Assert.Equal(new[] { 30, 20, 10, 10, 10 }, Config("maxTime"));
+
+        // A call that gets no answer does not run its callback.
+        bool answered = false;
+        Unreachable(() => tool.RefreshWebData(() => answered = true));
+        Assert.True(EngineHost.RunUntil(() => Logged("error receiving.")));
+        EngineHost.RunFrames(2);
+        Assert.False(answered);
 
         tool.SendAds();
         tool.SendAds();
@@ -342,5 +370,12 @@ public class NetworkTests
 
         DownLoadTool.Get.LoadFile(url, "105", p => again = p); // already there: the same path at once
         Assert.Equal(path, again);
+
+        string failed = null; // a failed download saves nothing and calls nothing back
+        Unreachable(() => DownLoadTool.Get.LoadFile(url, "106", p => failed = p));
+        Assert.True(EngineHost.RunUntil(() => Logged("WebUtils error")));
+        EngineHost.RunFrames(2);
+        Assert.Null(failed);
+        Assert.False(File.Exists(Path.Combine(Application.persistentDataPath, "DownLoadApk", "football106.apk")));
     }
 }

@@ -6,11 +6,14 @@ using UnityEngine.Networking;
 
 namespace UnityEngine
 {
-    public class WWW : CustomYieldInstruction
+    public class WWW : CustomYieldInstruction, System.IDisposable
     {
         private readonly StandInWeb web;
 
         public WWW(string url) { web = new StandInWeb(url, "GET", null, null); }
+
+        /// <summary>No native buffer is held here, so there is nothing to release.</summary>
+        public void Dispose() { }
 
         public override bool keepWaiting { get { return !web.isDone; } }
 

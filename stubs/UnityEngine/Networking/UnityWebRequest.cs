@@ -5,7 +5,7 @@ using System.Text;
 
 namespace UnityEngine.Networking
 {
-    public class UnityWebRequest
+    public class UnityWebRequest : System.IDisposable
     {
         private readonly Dictionary<string, string> requestHeaders = new Dictionary<string, string>();
         private StandInWeb web;
@@ -42,6 +42,9 @@ namespace UnityEngine.Networking
         }
 
         public string error { get { return isDone ? web.error : null; } }
+
+        /// <summary>No native buffer is held here, so there is nothing to release.</summary>
+        public void Dispose() { }
     }
 
     public class UnityWebRequestAsyncOperation : AsyncOperation
