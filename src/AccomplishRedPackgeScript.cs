@@ -160,6 +160,10 @@ public class AccomplishRedPackgeScript : MonoBehaviour
                     GameControllerScript.Instance.HaveNewLineTaskAccomplish--;
  
                     GameObject.Find("TaskPageCanvas(Clone)").transform.Find("TaskHomePage/TaskBGImage/ButBGImage").GetComponent<LineOrEveryDayScript>().CreatTaskList();
+#if UNITY_EDITOR
+#else
+                    UnityDoDesSingle<AdManager>.Get.DisFeedAd();
+#endif
                     Destroy(gameObject);
                 }
                 else
@@ -186,7 +190,6 @@ public class AccomplishRedPackgeScript : MonoBehaviour
                 }
                 else
                 {
-                    MyToolsScript.Instance.JsonController.SaveDateToLitJson(JsonDateNameEnum.evelyDayArr, everyDaytaskID, TaskDataEnum.progress, 1.3f);
                     AdvertisingGetAwardScript.lookvideoKing = LookVideoEnumKing.EveryDayTaskVideo;
                     AdvertisingGetAwardScript.adv_EveryDayTaskID = everyDaytaskID;
                     AdvertisingGetAwardScript.adv_RedPackageNumber = StaticData.Ins.DailytaskDataAutoData[everyDaytaskID].gold * 3;

@@ -218,7 +218,7 @@ public class AdvertisingGetAwardScript : MonoBehaviour
         if (GameControllerScript.Instance.OnDayButtonLookVideo == 10)
         {
             MyToolsScript.Instance.JsonController.SaveDateToLitJson(JsonDateNameEnum.evelyDayArr, adv_EveryDayTaskID, TaskDataEnum.progress, 1.3d);
-            GameControllerScript.Instance.HaveNewLineTaskAccomplish -= 1;
+            GameControllerScript.Instance.HaveNewTaskAccomplish -= 1;
         }
         // 刷新界面
         LineOrEveryDayScript script = GameObject.Find("TaskPageCanvas(Clone)").transform.Find("TaskHomePage/TaskBGImage/ButBGImage").GetComponent<LineOrEveryDayScript>();

@@ -13,7 +13,7 @@ public class CameraSeeGroundScript : MonoBehaviour
             RaycastHit raycastHit;
 
             // 3. 通过摄像机得到的世界坐标对应的视点射线检测地面
-            if (Physics.Raycast(Camera.main.ViewportPointToRay((vector3s[i] - transform.position)), out raycastHit, 100))
+            if (Physics.Raycast(new Ray(transform.position, vector3s[i] - transform.position), out raycastHit, 100))
             {
                 if (i == 0 && raycastHit.transform.tag == "Ground")
                 {

@@ -31,7 +31,7 @@ public class DownTImeButtonScript : MonoBehaviour
             {
                 int _nowTime = WeatherSetSingin();
 
-                if (_nowTime <= maxMintue * 60)
+                if (_nowTime < maxMintue * 60)
                 {
                     textBG.SetActive(true);
                     // Shows 01:59 down to 00:00 no matter what maxMintue holds; elapsed 75 gives
@@ -70,19 +70,8 @@ public class DownTImeButtonScript : MonoBehaviour
         int[] _int_to_today = GetTimeSqite(_nowtimer);
         int[] _int_to_date = GetTimeSqite(_localtimer);
 
-        int _isyear = _int_to_today[0] - _int_to_date[0];
-        int _ismonth = _int_to_today[1] - _int_to_date[1];
-        int _isday = _int_to_today[2] - _int_to_date[2];
-        int _ishour = _int_to_today[3] - _int_to_date[3];
-        int _isminute = _int_to_today[4] - _int_to_date[4];
-        int _issecond = _int_to_today[5] - _int_to_date[5];
-
-        return _isyear* 12 * 30 * 24*3600+
-            _ismonth * 30 * 24 * 3600+
-        _isday * 24 * 3600+
-        _ishour * 60 * 60+
-        _isminute * 60+
-        _issecond;
+        // Calendar difference, so a month that ends on day 28, 29 or 31 counts its real days.
+        return (int)(new System.DateTime(_int_to_today[0], _int_to_today[1], _int_to_today[2], _int_to_today[3], _int_to_today[4], _int_to_today[5]) - new System.DateTime(_int_to_date[0], _int_to_date[1], _int_to_date[2], _int_to_date[3], _int_to_date[4], _int_to_date[5])).TotalSeconds;
     }
 
     /// <summary>

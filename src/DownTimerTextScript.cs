@@ -31,9 +31,8 @@ public class DownTimerTextScript : MonoBehaviour
         {
             Debug.Log(MaxMintue * 60);
             textBG.SetActive(true);
-            // The minutes start at 59, so the display is right only when MaxMintue is 60; elapsed
-            // 125 gives 57:54.
-            int _timeMinute = 59-_nowTime / 60;
+            // The minutes start at MaxMintue - 1; for 60, elapsed 125 gives 57:54.
+            int _timeMinute = MaxMintue - 1 - _nowTime / 60;
             int _timeSecond = 59 - _nowTime % 60;
             if (_timeSecond >= 10)
             {
@@ -86,19 +85,8 @@ public class DownTimerTextScript : MonoBehaviour
         int[] _int_to_today = GetTimeSqiteNow(_nowtimer);
         int[] _int_to_date = GetTimeSqiteNow(_localtimer);
 
-        int _isyear = _int_to_today[0] - _int_to_date[0];
-        int _ismonth = _int_to_today[1] - _int_to_date[1];
-        int _isday = _int_to_today[2] - _int_to_date[2];
-        int _ishour = _int_to_today[3] - _int_to_date[3];
-        int _isminute = _int_to_today[4] - _int_to_date[4];
-        int _issecond = _int_to_today[5] - _int_to_date[5];
-
-        return _isyear * 12 * 30 * 24 * 3600 +
-            _ismonth * 30 * 24 * 3600 +
-        _isday * 24 * 3600 +
-        _ishour * 60 * 60 +
-        _isminute * 60 +
-        _issecond;
+        // Calendar difference, so a month that ends on day 28, 29 or 31 counts its real days.
+        return (int)(new System.DateTime(_int_to_today[0], _int_to_today[1], _int_to_today[2], _int_to_today[3], _int_to_today[4], _int_to_today[5]) - new System.DateTime(_int_to_date[0], _int_to_date[1], _int_to_date[2], _int_to_date[3], _int_to_date[4], _int_to_date[5])).TotalSeconds;
     }
 
     public int[] GetTimeSqiteNow(string _str)

@@ -641,16 +641,14 @@ public class GameControllerScript : MonoBehaviour
             if (countRedPackgeNum == 0)
             {
                 Debug.Log("今日已经获得的红包币数量: " + Today_GetHBNum);
-                // The delta is added to today's tally before the cap check, so a rejected change
-                // still counts. A negative delta lowers the tally.
-                Today_GetHBNum += (value - RedPackgeNum);
-                // Once the day's total passes 10000, the new value is dropped and the balance
-                // stays as it was.
-                if (Today_GetHBNum > 10000)
+                // A change that would take the day's total past 10000 is dropped and the balance
+                // stays as it was; only an accepted change counts. A negative delta lowers the tally.
+                if (Today_GetHBNum + (value - RedPackgeNum) > 10000)
                 {
                     ToolMessage_Action("已到每日红包币获取上限!");
                     return;
                 }
+                Today_GetHBNum += (value - RedPackgeNum);
                 _redPackgeNum = value;
                 MyToolsScript.Instance.JsonController.SaveDateToLitJson(JsonDateNameEnum.RedPackge, value);
                 //保持红包币时刷新UI

@@ -65,13 +65,8 @@ public class GetMoneyDownTimeScript : MonoBehaviour
 
         int[] cur = GetTimeSqite(currTime);
         int[] pp = GetTimeSqite(pptime);
-        int j = (cur[0] - pp[0]);
-        int c = (cur[1] - pp[1]);
-        int s = (cur[2] - pp[2]);
-        int h = (cur[3] - pp[3]);
-        int f = (cur[4] - pp[4]);
-        int m = (cur[5] - pp[5]);
-        int totalSecond = j * 12 * 30 * 24 * 3600 + c * 30 * 24 * 3600 + s * 24 * 3600 + h * 3600 + f * 60 + m;
+        // Calendar difference, so a month that ends on day 28, 29 or 31 counts its real days.
+        int totalSecond = (int)(new System.DateTime(cur[0], cur[1], cur[2], cur[3], cur[4], cur[5]) - new System.DateTime(pp[0], pp[1], pp[2], pp[3], pp[4], pp[5])).TotalSeconds;
         return totalSecond;
     }
 

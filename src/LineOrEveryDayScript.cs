@@ -149,8 +149,8 @@ public class RedTaskData
         }
         else
         {
-            // Equal unclaimed progress returns 1 both ways, so the order of ties is not fixed.
-            return 1;
+            // Equal unclaimed progress is a tie.
+            return id1.progress == id2.progress ? 0 : 1;
         }
 
     }
@@ -161,14 +161,14 @@ public class RedTaskData
         var v1 = id1.progress >= 1.25 ? -1d : id1.progress;
         var v2 = id2.progress >= 1.25 ? -1d : id2.progress;
 
-        // Never returns 0, even for equal values.
+        // Equal values are a tie.
         if (v1 < v2)
         {
             return -1;
         }
         else
         {
-            return 1;
+            return v1 == v2 ? 0 : 1;
         }
 
     }

@@ -41,8 +41,10 @@ public class LoadingTask_Script : MonoBehaviour
 
         ShowImage_Button = () =>
         {
+            if (judge) return;
             myImage.enabled = true;
             loading_Task_Button.enabled = true;
+            loading_Task_Button.onClick.RemoveListener(CreatLoadingUI);
             loading_Task_Button.onClick.AddListener(CreatLoadingUI);
         };
         

@@ -37,9 +37,8 @@ public class MyToolsScript
         // trailing one on the next line.
         string angles = type.GetMethod("GetLocalEulerAngles", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(transform, new object[] { _rotationOrder }).ToString().Remove(0, 1);
         string[] values = angles.Remove(angles.Length - 1, 1).Split(',');
-        // float.Parse uses the current culture, so the values must be written in a form that
-        // culture accepts.
-        return new Vector3(float.Parse(values[0]), float.Parse(values[1]), float.Parse(values[2]));
+        // The values are written with a dot in every culture, so they are read the same way.
+        return new Vector3(float.Parse(values[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(values[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(values[2], System.Globalization.CultureInfo.InvariantCulture));
     }
     #endregion
 
@@ -90,9 +89,8 @@ public class MyToolsScript
     /// <returns></returns>
     public bool Probability(int _probability)
     {
-        // Range(0, 100) yields 0 to 99 and the test is inclusive, so 0 still succeeds once in 100
-        // and any value of 99 or more always succeeds.
-        if (UnityEngine.Random.Range(0, 100) <= _probability)
+        // Range(0, 100) yields 0 to 99, so 0 never succeeds and 100 always does.
+        if (UnityEngine.Random.Range(0, 100) < _probability)
         {
             return true;
 

@@ -13,8 +13,8 @@ public class OnLinePackgeScript : MonoBehaviour
     }
     private void Update()
     {
-        // At zero, or past 1800 s, the bar keeps its last fill.
-        if (WEBTimeManagerScript.CurrentOnLineTime != 0 && WEBTimeManagerScript.CurrentOnLineTime <= maxOnLineTiem)
+        // At zero the bar keeps its last fill; past 1800 s it is full.
+        if (WEBTimeManagerScript.CurrentOnLineTime != 0)
         {
             float progress = ((1f / (float)maxOnLineTiem) * WEBTimeManagerScript.CurrentOnLineTime);
             if (progress > 1f)

@@ -85,15 +85,8 @@ public class ShowTanHaoO : MonoBehaviour
         int[] t_t1 = GetTimeSqiteNow(t_t);
         int[] SetSinginTime1 = GetTimeSqiteNow(SetSinginTime);
 
-        int nian = 0, yue = 0, ri = 0, shi = 0, fen = 0, miao = 0, da;
-
-        nian = t_t1[0] - SetSinginTime1[0];
-        yue = t_t1[1] - SetSinginTime1[1];
-        ri = t_t1[2] - SetSinginTime1[2];
-        shi = t_t1[3] - SetSinginTime1[3];
-        fen = t_t1[4] - SetSinginTime1[4];
-        miao = t_t1[5] - SetSinginTime1[5];
-        da = nian * 12 * 30 * 24 * 3600 + yue * 30 * 24 * 3600 + ri * 24 * 3600 + shi * 60 * 60 + fen * 60 + miao;
+        // Calendar difference, so a month that ends on day 28, 29 or 31 counts its real days.
+        int da = (int)(new System.DateTime(t_t1[0], t_t1[1], t_t1[2], t_t1[3], t_t1[4], t_t1[5]) - new System.DateTime(SetSinginTime1[0], SetSinginTime1[1], SetSinginTime1[2], SetSinginTime1[3], SetSinginTime1[4], SetSinginTime1[5])).TotalSeconds;
 
         return da;
     }

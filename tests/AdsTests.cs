@@ -217,10 +217,14 @@ public class AdsTests
         Assert.False(button.myImage.enabled);
         LoadingTask_Script.GetMoney_NumCishu = 2;
         Assert.True(button.myImage.enabled && button.loading_Task_Button.enabled);
+        LoadingTask_Script.GetMoney_NumCishu = 3; // a later withdrawal
 
         button.loading_Task_Button.onClick.Invoke();
         EngineHost.RunFrame();
-        page = GameObject.Find("LoadingAppCanvas(Clone)/Page").GetComponent<Loading_TaskPage_Script>();
+        GameObject opened = GameObject.Find("LoadingAppCanvas(Clone)");
+        opened.name = "OpenedPage";
+        Assert.Null(GameObject.Find("LoadingAppCanvas(Clone)")); // one page a click
+        page = opened.transform.Find("Page").GetComponent<Loading_TaskPage_Script>();
         Image sprite = page.startLoading_Button.GetComponent<Image>();
         Assert.Same(page.StarUI, sprite.sprite);
         Assert.Equal("今日剩余: 5次", page.showNum.text);
@@ -268,6 +272,8 @@ public class AdsTests
         LoadingTask_Script button = TestWorld.DownloadTaskButton();
         Assert.False(button.myImage.enabled);
         Assert.False(button.loading_Task_Button.enabled);
+        LoadingTask_Script.GetMoney_NumCishu = 3; // a later withdrawal keeps it hidden
+        Assert.False(button.myImage.enabled || button.loading_Task_Button.enabled);
     }
 
     [Fact]

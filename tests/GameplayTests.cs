@@ -37,6 +37,8 @@ public class GameplayTests
         game.RedPackgeNum = 100;
         Assert.Equal(0, game.RedPackgeNum);
         Assert.Equal("已到每日红包币获取上限!", TestWorld.Message());
+        game.RedPackgeNum = 50; // the refused 100 did not count: 50 still fits
+        Assert.Equal(50, game.RedPackgeNum);
 
         GameControllerScript.countRedPackgeNum = 1;
         game.RedPackgeNum = 100;
@@ -163,6 +165,15 @@ public class GameplayTests
         Assert.Equal("1/3", Row(3).transform.Find("TaskProgressNumText").GetComponent<Text>().text);
         Assert.True(Row(1).getTaskAward.activeSelf && Row(3).gotoAccomplishTask.activeSelf);
 
+        Press(Row(1).getTaskAward); // ×3 while another video still plays: no video, the task stays to claim
+        EngineHost.RunFrame();
+        AdvertisingGetAwardScript.count = 1;
+        Press(GameObject.Find("CongratulationPackge(Clone)/DoubleAwardGetBut"));
+        Assert.Equal("广告未加载!", TestWorld.Message());
+        Assert.Equal(1, MyToolsScript.Instance.JsonController.ReadLitJson().evelyDayArr[0].progress);
+        AdvertisingGetAwardScript.count = 0;
+        Object.Destroy(GameObject.Find("CongratulationPackge(Clone)"));
+        EngineHost.RunFrame();
         ClaimOnTheRewardPage(Row(1), "100"); // picktype 0: the reward page
         Assert.Equal(100, game.RedPackgeNum);
         Assert.Equal("2", badgeText.text);

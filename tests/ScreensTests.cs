@@ -260,6 +260,7 @@ public class ScreensTests
     public void FlightCameraTiltsDownAndBackAndSoundsPlayAndEffectsRemoveThemselves()
     {
         TestWorld.InGame();
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE"); // a device that writes 0,5
         var cam = new GameObject("Main Camera");
         cam.transform.localEulerAngles = new Vector3(10, 0, 0);
         var tilt = cam.AddComponent<CameraRotationScript>();

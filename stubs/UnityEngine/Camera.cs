@@ -8,7 +8,5 @@ namespace UnityEngine
 
         /// <summary>The camera of the object tagged MainCamera.</summary>
         public static Camera main { get { return GameObject.FindGameObjectWithTag("MainCamera")?.GetComponent<Camera>(); } }
-
-        public Ray ViewportPointToRay(Vector3 pos) { return new Ray(transform.position, pos); }
     }
 }

@@ -16,6 +16,8 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction call) { listeners.Add(call); }
 
+        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
+
         public void Invoke()
         {
             foreach (UnityAction call in listeners.ToArray()) call();
