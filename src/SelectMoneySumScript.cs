@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 /// <summary>
-/// Needs a Toggle on the same object; its child "Text" must hold a number that float.Parse accepts.
+/// Needs a Toggle on the same object; its child "Text" must hold a number written with a dot, read the same in every culture.
 /// </summary>
 [RequireComponent(typeof(Toggle))]
 public class SelectMoneySumScript : MonoBehaviour
@@ -33,7 +33,7 @@ public class SelectMoneySumScript : MonoBehaviour
     {
         if (select_TOGGLE.isOn)
         {
-            GetMoneyMessagerScript.GetMoney_Action(float.Parse(transform.Find("Text").GetComponent<Text>().text));
+            GetMoneyMessagerScript.GetMoney_Action(float.Parse(transform.Find("Text").GetComponent<Text>().text, System.Globalization.CultureInfo.InvariantCulture));
             transform.Find("Image").gameObject.SetActive(true);
             transform.Find("Text").GetComponent<Text>().color = Color.white;
         }

@@ -234,7 +234,9 @@ public class NetworkTests
         // The balance reaches the server as the 300 s upload does; a new user's first 0.3 yuan pays at once.
         HttpTool.httpTool.UploadingHbMoney(game.RedPackgeNum);
         Assert.True(EngineHost.RunUntil(() => Logged("v2/game/data/set")));
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE"); // a device that writes 0,3
         Amount("NewPeopleMoneyButton/0.3").isOn = true;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("zh-CN");
         page.withdrawDeposit_Button.onClick.Invoke();
         Assert.True(EngineHost.RunUntil(() => TestWorld.Message() == "提现成功"));
         Assert.Equal(2000, game.RedPackgeNum);
