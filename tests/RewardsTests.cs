@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 9-13: online rewards, online red packet, lucky wheel, work shift, level-clear rewards.</summary>
+/// <summary>Online rewards, online red packet, lucky wheel, work shift, level-clear rewards.</summary>
 public class RewardsTests
 {
     static string TextAt(GameObject root, string path) { return root.transform.Find(path).GetComponent<Text>().text; }

@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 22-26: tutorial, main screen, flight view, install permission, entry menu.</summary>
+/// <summary>Tutorial, main screen, flight view, install permission, entry menu.</summary>
 public class ScreensTests
 {
     static string TextAt(string path) { return GameObject.Find(path).GetComponent<Text>().text; }
