@@ -27,9 +27,9 @@ public class DownTImeButtonScript : MonoBehaviour
         {
             // Polls every frame; the key check comes first, and the lookup walks three parents up
             // to TaskIDScript, so this object's place in the hierarchy must stay fixed.
-            if (PlayerPrefs.HasKey("ButtonTimerTask")&& StaticData.Ins.DailytaskDataAutoData[transform.parent.parent.parent.GetComponent<TaskIDScript>().ID].tasktype == 4)
+            if (PlayerPrefs.HasKey("ButtonTimerTask")&& StaticData.Ins.DailytaskDataAutoData[transform.parent.parent.parent.GetComponent<TaskIDScript>().ID].tasktype == (int)EveryDayTaskEnum.allEnd)
             {
-                int _nowTime = WeatherSetSingin();
+                int _nowTime = ElapsedSeconds();
 
                 if (_nowTime < maxMintue * 60)
                 {
@@ -63,7 +63,7 @@ public class DownTImeButtonScript : MonoBehaviour
     /// 计算两个时间相差的秒数
     /// </summary>
     /// <returns>秒数</returns>
-    private int WeatherSetSingin()
+    private int ElapsedSeconds()
     {
         string _nowtimer = WEBTimeManagerScript.CurrentTime;
         string _localtimer = PlayerPrefs.GetString("ButtonTimerTask");
@@ -80,19 +80,19 @@ public class DownTImeButtonScript : MonoBehaviour
     /// </summary>
     public int[] GetTimeSqite(string _str)
     {
-        string tuStr = @"[/]|[ ]|[:]";
-        string[] _len = Regex.Split(_str, tuStr);
+        string pattern = @"[/]|[ ]|[:]";
+        string[] parts = Regex.Split(_str, pattern);
 
 
 
-        int[] _mm2 = new int[_len.Length];
-        for (int i = 0; i < _len.Length; i++)
+        int[] numbers = new int[parts.Length];
+        for (int i = 0; i < parts.Length; i++)
         {
-            _mm2[i] = int.Parse(_len[i]);
+            numbers[i] = int.Parse(parts[i]);
         }
 
 
 
-        return _mm2;
+        return numbers;
     }
 }

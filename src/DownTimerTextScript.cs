@@ -24,7 +24,7 @@ public class DownTimerTextScript : MonoBehaviour
     }
     void Update()
     {
-        int _nowTime = WeatherSetSingin();
+        int _nowTime = ElapsedSeconds();
         // Caller must set StartDownTimer and actionTime before the first Update, or parsing or the
         // callback throws.
         if (_nowTime < MaxMintue *60)
@@ -78,7 +78,7 @@ public class DownTimerTextScript : MonoBehaviour
     /// 计算两个时间相差的秒数
     /// </summary>
     /// <returns>秒数</returns>
-    private int WeatherSetSingin()
+    private int ElapsedSeconds()
     {
         string _nowtimer = WEBTimeManagerScript.CurrentTime;
         string _localtimer = startDownTimer;
@@ -91,19 +91,19 @@ public class DownTimerTextScript : MonoBehaviour
 
     public int[] GetTimeSqiteNow(string _str)
     {
-        string tuStr = @"[/]|[ ]|[:]";
-        string[] _len = Regex.Split(_str, tuStr);
+        string pattern = @"[/]|[ ]|[:]";
+        string[] parts = Regex.Split(_str, pattern);
 
 
 
-        int[] _mm2 = new int[_len.Length];
-        for (int i = 0; i < _len.Length; i++)
+        int[] numbers = new int[parts.Length];
+        for (int i = 0; i < parts.Length; i++)
         {
-            _mm2[i] = int.Parse(_len[i]);
+            numbers[i] = int.Parse(parts[i]);
         }
 
 
 
-        return _mm2;
+        return numbers;
     }
 }

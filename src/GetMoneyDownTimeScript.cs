@@ -13,7 +13,7 @@ public class GetMoneyDownTimeScript : MonoBehaviour
     void Start()
     {
         LookVideo = transform.GetComponent<Button>();
-        if (PlayerPrefs.HasKey("GetMoneyDownTimes") && WeatherSetSingin() < (maxMintue * 60))
+        if (PlayerPrefs.HasKey("GetMoneyDownTimes") && ElapsedSeconds() < (maxMintue * 60))
         {
             LookVideo.enabled = false;
             textBG.SetActive(true);
@@ -31,13 +31,13 @@ public class GetMoneyDownTimeScript : MonoBehaviour
     {
         if (PlayerPrefs.HasKey("GetMoneyDownTimes"))
         {
-            int a = WeatherSetSingin();
-            if (a < (maxMintue * 60))
+            int elapsedSeconds = ElapsedSeconds();
+            if (elapsedSeconds < (maxMintue * 60))
             {
                 textBG.SetActive(true);
                 
-                int fenz = (1 - ((a / 60)));
-                int miaoz = (59 - (a % 60));
+                int fenz = (1 - ((elapsedSeconds / 60)));
+                int miaoz = (59 - (elapsedSeconds % 60));
                 if (miaoz>=10)
                 {
                     showDownText.text = "0" + (fenz).ToString() + ":" + (miaoz).ToString();  
@@ -58,16 +58,15 @@ public class GetMoneyDownTimeScript : MonoBehaviour
         }
     }
 
-    int WeatherSetSingin()
+    int ElapsedSeconds()
     {
         string currTime = WEBTimeManagerScript.CurrentTime;
-        string pptime = PlayerPrefs.GetString("GetMoneyDownTimes");
+        string lastVideoTime = PlayerPrefs.GetString("GetMoneyDownTimes");
 
         int[] cur = GetTimeSqite(currTime);
-        int[] pp = GetTimeSqite(pptime);
+        int[] lastVideoParts = GetTimeSqite(lastVideoTime);
         // Calendar difference, so a month that ends on day 28, 29 or 31 counts its real days.
-        int totalSecond = (int)(new System.DateTime(cur[0], cur[1], cur[2], cur[3], cur[4], cur[5]) - new System.DateTime(pp[0], pp[1], pp[2], pp[3], pp[4], pp[5])).TotalSeconds;
-        return totalSecond;
+        return (int)(new System.DateTime(cur[0], cur[1], cur[2], cur[3], cur[4], cur[5]) - new System.DateTime(lastVideoParts[0], lastVideoParts[1], lastVideoParts[2], lastVideoParts[3], lastVideoParts[4], lastVideoParts[5])).TotalSeconds;
     }
 
     /// <summary>

@@ -9,7 +9,7 @@ using UnityEngine;
 /// </summary>
 public class GetWebTimeScript : MonoBehaviour
 {
-    string url1 = "https://www.baidu.com";
+    string timeServerUrl = "https://www.baidu.com";
     /// <summary>
     /// Stays at default(DateTime) until the request succeeds, and also after a failed or
     /// header-less response.
@@ -21,7 +21,7 @@ public class GetWebTimeScript : MonoBehaviour
     }
     public void getServerTime()
     {
-        StartCoroutine(IServerTime(url1));
+        StartCoroutine(IServerTime(timeServerUrl));
     }
 
     IEnumerator IServerTime(string url)

@@ -24,7 +24,7 @@ public class ShowTanHaoO : MonoBehaviour
 
     public void CreatDownTime()
     {
-        var downTimeText_Obj = Instantiate(Resources.Load<GameObject>("UIPrefab/GoWorkCanvas"));
+        Instantiate(Resources.Load<GameObject>("UIPrefab/GoWorkCanvas"));
     }
 
     /// <summary>
@@ -58,7 +58,7 @@ public class ShowTanHaoO : MonoBehaviour
             if (WeatherOpenDownTimerShowTanHao == 0)
             {
                 //开启一小时之内，关闭感叹号
-                if (WeatherSetSingin() >= 60 * 60)
+                if (ElapsedSeconds() >= 60 * 60)
                 {
                     WeatherOpenDownTimerShowTanHao = 1;
                 }
@@ -76,19 +76,17 @@ public class ShowTanHaoO : MonoBehaviour
     }
 
     //获取打工开始后经过的秒数
-    int WeatherSetSingin()
+    int ElapsedSeconds()
     {
-        string t_t = WEBTimeManagerScript.CurrentTime;
+        string currentTime = WEBTimeManagerScript.CurrentTime;
 
-        string SetSinginTime = GoWorkPanle.StarGoWorkTimer;
+        string workStartTime = GoWorkPanle.StarGoWorkTimer;
 
-        int[] t_t1 = GetTimeSqiteNow(t_t);
-        int[] SetSinginTime1 = GetTimeSqiteNow(SetSinginTime);
+        int[] currentParts = GetTimeSqiteNow(currentTime);
+        int[] workStartParts = GetTimeSqiteNow(workStartTime);
 
         // Calendar difference, so a month that ends on day 28, 29 or 31 counts its real days.
-        int da = (int)(new System.DateTime(t_t1[0], t_t1[1], t_t1[2], t_t1[3], t_t1[4], t_t1[5]) - new System.DateTime(SetSinginTime1[0], SetSinginTime1[1], SetSinginTime1[2], SetSinginTime1[3], SetSinginTime1[4], SetSinginTime1[5])).TotalSeconds;
-
-        return da;
+        return (int)(new System.DateTime(currentParts[0], currentParts[1], currentParts[2], currentParts[3], currentParts[4], currentParts[5]) - new System.DateTime(workStartParts[0], workStartParts[1], workStartParts[2], workStartParts[3], workStartParts[4], workStartParts[5])).TotalSeconds;
     }
 
     //日期字符串转化
@@ -98,13 +96,13 @@ public class ShowTanHaoO : MonoBehaviour
         // throws on an empty or non-numeric piece.
         string pattern = "[/]|[ ]|[:]";
 
-        string[] ss = Regex.Split(_str, pattern);
+        string[] parts = Regex.Split(_str, pattern);
 
-        int[] s_int = new int[ss.Length];
-        for (int i = 0; i < ss.Length; i++)
+        int[] numbers = new int[parts.Length];
+        for (int i = 0; i < parts.Length; i++)
         {
-            s_int[i] = int.Parse(ss[i]);
+            numbers[i] = int.Parse(parts[i]);
         }
-        return s_int;
+        return numbers;
     }
 }

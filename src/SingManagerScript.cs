@@ -49,10 +49,8 @@ public class SingManagerScript : WEBTimeManagerScript
     /// </summary>
     public static bool WeatherSinginDay()//判断相差几天 判断是否可以签到的方法
     {
-        string value1 = CurrentTime;
-        string timeString = LastSingInTime;
-        int[] time1 = GetTimeSqite(value1);
-        int[] time2 = GetTimeSqite(timeString);
+        int[] time1 = GetTimeSqite(CurrentTime);
+        int[] time2 = GetTimeSqite(LastSingInTime);
         // Compares only the leading date fields, leaving out the last three (hour, minute,
         // second). The loop stops at the first field that is larger. A smaller earlier field does
         // not stop the scan, so a later field can still return true.

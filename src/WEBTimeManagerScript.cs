@@ -12,7 +12,7 @@ using UnityEngine;
 /// </summary>
 public class WEBTimeManagerScript : MonoBehaviour
 {
-    string url1 = "https://www.baidu.com";
+    string timeServerUrl = "https://www.baidu.com";
     public string startTimer_BeiJing;
     /// <summary>
     /// count makes sure startTimer_BeiJing is captured only from the first successful response of
@@ -103,7 +103,7 @@ public class WEBTimeManagerScript : MonoBehaviour
     /// </summary>
     public void getServerTime()
     {
-        StartCoroutine(IServerTime(url1));
+        StartCoroutine(IServerTime(timeServerUrl));
     }
 
     IEnumerator IServerTime(string url)
@@ -235,10 +235,8 @@ public class WEBTimeManagerScript : MonoBehaviour
 
     public bool WeatherSetSinginDay()//判断相差几天
     {
-        string value1 = CurrentTime;
-        string timeString = LastOnLineTime;
-        int[] time1 = GetTimeSqite(value1);
-        int[] time2 = GetTimeSqite(timeString);
+        int[] time1 = GetTimeSqite(CurrentTime);
+        int[] time2 = GetTimeSqite(LastOnLineTime);
 
         for (int i = 0; i < time1.Length - 3; i++)
         {
@@ -275,9 +273,9 @@ public class WEBTimeManagerScript : MonoBehaviour
         int[] startTimerC = GetTimeSqite(startTimer_BeiJing);
         // Seconds since midnight, so 10:05:09 gives (10*60+5)*60+9 = 36309. IsTwoDay moves the
         // session start to the new day, so both times fall on the same day.
-        int x = CountSec(result[3], result[4], result[5]);
-        int y = CountSec(startTimerC[3], startTimerC[4], startTimerC[5]);
-        CurrentOnLineTime = x - y + LastUpLineTimerOnLine;//存储当前上线的时间
+        int currentSeconds = CountSec(result[3], result[4], result[5]);
+        int startSeconds = CountSec(startTimerC[3], startTimerC[4], startTimerC[5]);
+        CurrentOnLineTime = currentSeconds - startSeconds + LastUpLineTimerOnLine;//存储当前上线的时间
     }
 
     /// <summary>

@@ -70,10 +70,10 @@ public class WeatherLoadPageOffLine : MonoBehaviour {
             // OFFLineTime.
             if (PlayerPrefs.GetString("OFFLineTime") != PlayerPrefs.GetString("CurrentTime") && PlayerPrefs.HasKey("OFFLineTime"))
             {
-                string hexString = PlayerPrefs.GetString("OFFLineTime");
-                string hexString2 = PlayerPrefs.GetString("CurrentTime");
-                int[] offlineParts = WeatherLoadPageOffLine.GetTimeSqite(hexString);
-                int[] currentParts = WeatherLoadPageOffLine.GetTimeSqite(hexString2);
+                string offlineTimeString = PlayerPrefs.GetString("OFFLineTime");
+                string currentTimeString = PlayerPrefs.GetString("CurrentTime");
+                int[] offlineParts = WeatherLoadPageOffLine.GetTimeSqite(offlineTimeString);
+                int[] currentParts = WeatherLoadPageOffLine.GetTimeSqite(currentTimeString);
                 // Parts 2, 3 and 4 count as days, hours and minutes; differences of 0, 1 and 5
                 // give 65.
                 int TotalMin = Mathf.Abs((currentParts[2] - offlineParts[2]) * 24 * 60 + (currentParts[3] - offlineParts[3]) * 60 + (currentParts[4] - offlineParts[4]));
