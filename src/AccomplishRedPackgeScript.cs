@@ -43,13 +43,13 @@ public class AccomplishRedPackgeScript : MonoBehaviour
             switch (OnLineTimeManagerScript.OnLineGetAwardCount+1)
             {
                 case 1:
-                    return 30;
+                    return OnLineTimeManagerScript.OneOnLineAward;
                 case 2:
-                    return 30;
+                    return OnLineTimeManagerScript.TwoOnLineAward;
                 case 3:
-                    return 35;
+                    return OnLineTimeManagerScript.ThreeOnLineAward;
                 case 4:
-                    return 40;
+                    return OnLineTimeManagerScript.FourOnLineAward;
                 default:
                     Debug.Log("没有奖励领取的次数");
                     return 0;

@@ -13,9 +13,9 @@ public class EveryDayTaskGetAwardKing : MonoBehaviour
     
     void Start()
     {
-        int a = (int)(GameControllerScript.Instance.RedPackgeNum / 10000f * 100d);
+        int cents = (int)(GameControllerScript.Instance.RedPackgeNum / 10000f * 100d);
         showMoney_Text.text = string.Format("当前余额:{0}红包币≈{1}元", GameControllerScript.Instance.RedPackgeNum,
-            (a / 100f).ToString("0.00"));
+            (cents / 100f).ToString("0.00"));
 
         everyTaskGetAward_Action = () => { Destroy(gameObject); };
 

@@ -229,8 +229,8 @@ public class GameControllerScript : MonoBehaviour
     public bool JudgeInstall()
     {
         // The Android plugin class must exist in the build, or this throws when called.
-        AndroidJavaClass gg = new AndroidJavaClass("com.solrezo.install.Tool");
-        return gg.CallStatic<bool>("lacksPermission", YLBAdManager.GetActivity());
+        AndroidJavaClass installTool = new AndroidJavaClass("com.solrezo.install.Tool");
+        return installTool.CallStatic<bool>("lacksPermission", YLBAdManager.GetActivity());
     }
 
 
@@ -248,8 +248,7 @@ public class GameControllerScript : MonoBehaviour
         {
             // Gold earned is the distance times (0.4 + upGolde), truncated; e.g. distance 250 with
             // upGolde 0.1 gives 125.
-            int g = (int)(FlyDistance * (0.4f + upGolde));
-            return g;
+            return (int)(FlyDistance * (0.4f + upGolde));
         }
     }
     public float upGolde;
@@ -890,42 +889,42 @@ public class GameControllerScript : MonoBehaviour
                     break;
                 case (int)EveryDayTaskEnum.openDouble://每日签到
 
-                    double classProgress1 = (1 / (float)StaticData.Ins.DailytaskDataAutoData[tasksState[i].id].level) * OnDayWeatherSingin;
+                    double signInProgress = (1 / (float)StaticData.Ins.DailytaskDataAutoData[tasksState[i].id].level) * OnDayWeatherSingin;
                     if (tasksState[i].progress < 1.25f)
                     {
-                        if (classProgress1 >= 1)
+                        if (signInProgress >= 1)
                         {
-                            classProgress1 = 1;
+                            signInProgress = 1;
                             HaveNewTaskAccomplish += 1;
                         }
-                        tasksState[i].progress = classProgress1;
-                        MyToolsScript.Instance.JsonController.SaveDateToLitJson(JsonDateNameEnum.evelyDayArr, tasksState[i].id, TaskDataEnum.progress, classProgress1);
+                        tasksState[i].progress = signInProgress;
+                        MyToolsScript.Instance.JsonController.SaveDateToLitJson(JsonDateNameEnum.evelyDayArr, tasksState[i].id, TaskDataEnum.progress, signInProgress);
                     }
                     break;
                 case (int)EveryDayTaskEnum.equipProgress:
-                    double classProgress2 = (1 / (float)StaticData.Ins.DailytaskDataAutoData[tasksState[i].id].level) * OnDayLuckyNum;
+                    double luckyProgress = (1 / (float)StaticData.Ins.DailytaskDataAutoData[tasksState[i].id].level) * OnDayLuckyNum;
                     if (tasksState[i].progress < 1.25f)
                     {
-                        if (classProgress2 >= 1)
+                        if (luckyProgress >= 1)
                         {
-                            classProgress2 = 1;
+                            luckyProgress = 1;
                             HaveNewTaskAccomplish += 1;
                         }
-                        tasksState[i].progress = classProgress2;
-                        MyToolsScript.Instance.JsonController.SaveDateToLitJson(JsonDateNameEnum.evelyDayArr, tasksState[i].id, TaskDataEnum.progress, classProgress2);
+                        tasksState[i].progress = luckyProgress;
+                        MyToolsScript.Instance.JsonController.SaveDateToLitJson(JsonDateNameEnum.evelyDayArr, tasksState[i].id, TaskDataEnum.progress, luckyProgress);
                     }
                     break;
                 case (int)EveryDayTaskEnum.andEnd:
-                    double classProgress3 = (1 / (float)StaticData.Ins.DailytaskDataAutoData[tasksState[i].id].level) * OnDayLookVideNum;
+                    double videoProgress = (1 / (float)StaticData.Ins.DailytaskDataAutoData[tasksState[i].id].level) * OnDayLookVideNum;
                     if (tasksState[i].progress < 1.25f)
                     {
-                        if (classProgress3 >= 1)
+                        if (videoProgress >= 1)
                         {
-                            classProgress3 = 1;
+                            videoProgress = 1;
                             HaveNewTaskAccomplish += 1;
                         }
-                        tasksState[i].progress = classProgress3;
-                        MyToolsScript.Instance.JsonController.SaveDateToLitJson(JsonDateNameEnum.evelyDayArr, tasksState[i].id, TaskDataEnum.progress, classProgress3);
+                        tasksState[i].progress = videoProgress;
+                        MyToolsScript.Instance.JsonController.SaveDateToLitJson(JsonDateNameEnum.evelyDayArr, tasksState[i].id, TaskDataEnum.progress, videoProgress);
                     }
                     break;
                 case (int)EveryDayTaskEnum.allEnd:

@@ -53,7 +53,7 @@ public class GetTaskAwardButScript : MonoBehaviour
         }
         // Type 4 rewards come from watching a video; the countdown and the saved start time only
         // start in the callback.
-        if (StaticData.Ins.DailytaskDataAutoData[taskID].tasktype == 4)
+        if (StaticData.Ins.DailytaskDataAutoData[taskID].tasktype == (int)EveryDayTaskEnum.allEnd)
         {
             AdvertisingGetAwardScript.lookvideoKing = LookVideoEnumKing.LookVodeo;
             AdvertisingGetAwardScript.adv_EveryDayTaskID = taskID;

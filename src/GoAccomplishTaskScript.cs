@@ -24,16 +24,16 @@ public class GoAccomplishTaskScript :MonoBehaviour
             // nothing.
             switch (StaticData.Ins.DailytaskDataAutoData[id].tasktype)
             {
-                case 0:
+                case (int)EveryDayTaskEnum.classType:
                     GameObject.Find("GameSceneCanvas/GameButControllBGImage").GetComponent<HomeButtonScript>().FootBallBut();
                     break;
-                case 1:
+                case (int)EveryDayTaskEnum.openDouble:
                     MyToolsScript.Instance.CreatUGUI(UINameEnum.SinginCanvas);
                     break;
-                case 2:
+                case (int)EveryDayTaskEnum.equipProgress:
                     MyToolsScript.Instance.CreatUGUI(UINameEnum.LuckTurntableCanvas);
                     break;
-                case 3:
+                case (int)EveryDayTaskEnum.andEnd:
                     AdvertisingGetAwardScript.lookvideoKing = LookVideoEnumKing.LookVideoNum;
                     AdvertisingGetAwardScript.AdvPlayVideo();
                     break;

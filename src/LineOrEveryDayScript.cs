@@ -59,22 +59,22 @@ public class LineOrEveryDayScript : MonoBehaviour
             // needs at least as many entries.
             for (int i = 0; i < StaticData.Ins.LinetaskdateDataAutoDate.Count; i++)
             {
-                var tempay = Instantiate(Resources.Load<GameObject>("UI/Task/TaskBGImage"), contentTaskShowListBG);
-                var tempInt = readTask.ReadTaskID(_king)[i];
-                tempay.GetComponent<TaskIDScript>().ID = tempInt;
-                tempay.GetComponent<TaskIDScript>().taskKing = JsonDateNameEnum.lineArr;
+                var taskRow = Instantiate(Resources.Load<GameObject>("UI/Task/TaskBGImage"), contentTaskShowListBG);
+                var taskId = readTask.ReadTaskID(_king)[i];
+                taskRow.GetComponent<TaskIDScript>().ID = taskId;
+                taskRow.GetComponent<TaskIDScript>().taskKing = JsonDateNameEnum.lineArr;
             }
         }
         else
         {
             for (int i = 0; i < StaticData.Ins.DailytaskDataAutoData.Count; i++)
             {
-                var tempay = Instantiate(Resources.Load<GameObject>("UI/Task/TaskBGImageBig"), contentTaskShowListBG);
+                var taskRow = Instantiate(Resources.Load<GameObject>("UI/Task/TaskBGImageBig"), contentTaskShowListBG);
                 // ReadTaskID reads and sorts the JSON again for every row, so a list of n rows
                 // does n reads.
-                var tempInt = readTask.ReadTaskID(_king)[i];
-                tempay.GetComponent<TaskIDScript>().taskKing = JsonDateNameEnum.evelyDayArr;
-                tempay.GetComponent<TaskIDScript>().ID = tempInt;
+                var taskId = readTask.ReadTaskID(_king)[i];
+                taskRow.GetComponent<TaskIDScript>().taskKing = JsonDateNameEnum.evelyDayArr;
+                taskRow.GetComponent<TaskIDScript>().ID = taskId;
             }
         }
     }
@@ -86,20 +86,20 @@ public class RedTaskData
     /// </summary>
     public int[] ReadTaskID(TaskKingEnum name)
     {
-        var system = MyToolsScript.Instance.JsonController.ReadLitJson();
+        var saveData = MyToolsScript.Instance.JsonController.ReadLitJson();
         if (name == TaskKingEnum.LinTask)
         {
             var contentCount = StaticData.Ins.LinetaskdateDataAutoDate.Count;
             int[] whatNowTaskID = new int[contentCount];
 
-            LineTaskClass[] arr = system.lineArr;
+            LineTaskClass[] arr = saveData.lineArr;
             List<LineTaskClass> list = new List<LineTaskClass>();
             for (int i = 0; i < arr.Length; i++)
             {
                 list.Add(arr[i]);
             }
             // Line tasks: unclaimed first by higher progress, claimed (1.3) last.
-            list.Sort(tempty);
+            list.Sort(CompareByProgress);
             for (int i = 0; i < contentCount; i++)
             {
                 whatNowTaskID[i] = list[i].id;
@@ -110,13 +110,13 @@ public class RedTaskData
         {
             var contentCount = StaticData.Ins.DailytaskDataAutoData.Count;
             int[] whatNowTaskID = new int[contentCount];
-            EveryDayTaskClass[] arr = system.evelyDayArr;
+            EveryDayTaskClass[] arr = saveData.evelyDayArr;
             List<EveryDayTaskClass> list = new List<EveryDayTaskClass>();
             for (int i = 0; i < arr.Length; i++)
             {
                 list.Add(arr[i]);
             }
-            list.Sort(tempty);
+            list.Sort(CompareByProgress);
             for (int i = 0; i < contentCount; i++)
             {
                 // The daily list is read back to front, so claimed tasks, mapped to -1, go to the
@@ -126,40 +126,40 @@ public class RedTaskData
             return whatNowTaskID;
         }
     }
-    public int tempty(LineTaskClass id1, LineTaskClass id2)
+    public int CompareByProgress(LineTaskClass task1, LineTaskClass task2)
     {
 
         // 1.3 marks a claimed reward, as stored when the reward is taken; it is compared exactly
         // as a float.
-        if (id1.progress == 1.3f && id2.progress == 1.3f)
+        if (task1.progress == 1.3f && task2.progress == 1.3f)
         {
             return 0;
         }
-        else if (id1.progress == 1.3f && id2.progress != 1.3f)
+        else if (task1.progress == 1.3f && task2.progress != 1.3f)
         {
             return 1;
         }
-        else if (id1.progress != 1.3f && id2.progress == 1.3f)
+        else if (task1.progress != 1.3f && task2.progress == 1.3f)
         {
             return -1;
         }
-        else if (id1.progress > id2.progress)
+        else if (task1.progress > task2.progress)
         {
             return -1;
         }
         else
         {
             // Equal unclaimed progress is a tie.
-            return id1.progress == id2.progress ? 0 : 1;
+            return task1.progress == task2.progress ? 0 : 1;
         }
 
     }
-    public int tempty(EveryDayTaskClass id1, EveryDayTaskClass id2)
+    public int CompareByProgress(EveryDayTaskClass task1, EveryDayTaskClass task2)
     {
         // Progress of 1.25 or more counts as claimed and sorts below every other task, e.g. 1.3
         // becomes -1 while 0.5 stays 0.5.
-        var v1 = id1.progress >= 1.25 ? -1d : id1.progress;
-        var v2 = id2.progress >= 1.25 ? -1d : id2.progress;
+        var v1 = task1.progress >= 1.25 ? -1d : task1.progress;
+        var v2 = task2.progress >= 1.25 ? -1d : task2.progress;
 
         // Equal values are a tie.
         if (v1 < v2)

@@ -80,13 +80,13 @@ public class ShowUpAttCurrentButScript : MonoBehaviour
     //获取金币的方法
     public int GetUpLevelGoldNum(int levelNum)
     {
-        int _s_num = levelNum;
-        if (_s_num >= 100)
+        int currentNum = levelNum;
+        if (currentNum >= 100)
         {
-            return 2 * _s_num + 230;
+            return 2 * currentNum + 230;
         }
         else
             //升级金币价格
-            return (int)((1 + 0.01 * _s_num) * (2 * _s_num) + 30);
+            return (int)((1 + 0.01 * currentNum) * (2 * currentNum) + 30);
     }
 }

@@ -37,18 +37,18 @@ public class SinginTanhaoShwo : MonoBehaviour
             }
             else
             {
-                int j = 0;
+                int readyTierCount = 0;
                 // The mark shows if any online reward tier has reached its required time and has a
                 // number above the claimed count.
                 for (int i = 3; i >= 0; i--)
                 {
                     if ((IDoRTime(i + 1) <= WEBTimeManagerScript.CurrentOnLineTime) && ((i + 1) > OnLineTimeManagerScript.OnLineGetAwardCount))
                     {
-                        j++;
+                        readyTierCount++;
                         tanhao.SetActive(true);
                     }
                 }
-                if (j == 0)
+                if (readyTierCount == 0)
                 {
                     tanhao.SetActive(false);
                 }

@@ -35,18 +35,18 @@ public class TaskIDScript : MonoBehaviour
         if (taskKing == JsonDateNameEnum.lineArr)
         {
             //每日成就--关卡
-            var line_Level = StaticData.Ins.LinetaskdateDataAutoDate[ID].level;
+            var targetLevel = StaticData.Ins.LinetaskdateDataAutoDate[ID].level;
 
             // Levels cleared is LevelNum minus one, capped at the target. E.g. LevelNum 8 with a
             // target of 5 shows 5/5.
-            var lineLevel = GameControllerScript.Instance.LevelNum - 1;
-            if (lineLevel > line_Level)
-                lineLevel = line_Level;
+            var clearedLevels = GameControllerScript.Instance.LevelNum - 1;
+            if (clearedLevels > targetLevel)
+                clearedLevels = targetLevel;
             transform.Find("TaskIntroText").GetComponent<Text>().text = "通关第" + StaticData.Ins.LinetaskdateDataAutoDate[ID].level.ToString() + "关";
-            transform.Find("TaskProgressNumText").GetComponent<Text>().text = lineLevel + "/" + line_Level.ToString();
+            transform.Find("TaskProgressNumText").GetComponent<Text>().text = clearedLevels + "/" + targetLevel.ToString();
             // Fill fraction is progress divided by target. E.g. 3 of 5 gives 0.6. A target of 0
             // gives infinity or NaN.
-            var lineLevels = (float)1 / line_Level * lineLevel;
+            var progressFill = 1f / targetLevel * clearedLevels;
 
             // Every saved entry with a matching ID sets the buttons. If there are duplicates, the
             // last one wins.
@@ -58,13 +58,13 @@ public class TaskIDScript : MonoBehaviour
                 }
             }
 
-            transform.Find("ProgressBGImage/ProgressImage").GetComponent<Image>().fillAmount = lineLevels;
+            transform.Find("ProgressBGImage/ProgressImage").GetComponent<Image>().fillAmount = progressFill;
             transform.Find("GetGoldButtonBGImage/ShowGoldImage/GlodNumText").GetComponent<Text>().text = StaticData.Ins.LinetaskdateDataAutoDate[ID].glod.ToString();
         }
         else
         {
             //每日任务
-            var lineLevel = StaticData.Ins.DailytaskDataAutoData[ID].level;
+            var target = StaticData.Ins.DailytaskDataAutoData[ID].level;
 
             // Stays 0 for a tasktype outside 0 to 4, so the row shows 0/target with the previous
             // intro text.
@@ -72,60 +72,60 @@ public class TaskIDScript : MonoBehaviour
 
             switch (StaticData.Ins.DailytaskDataAutoData[ID].tasktype)
             {
-                case 0:
+                case (int)EveryDayTaskEnum.classType:
                     transform.Find("TaskIntroText").GetComponent<Text>().text = "今日累计通过" + StaticData.Ins.DailytaskDataAutoData[ID].level.ToString() + "关";
 
                     i_accomplishNum = GameControllerScript.Instance.OnDayAccomplishLevel;
 
-                    if (i_accomplishNum > lineLevel)
-                        i_accomplishNum = lineLevel;
+                    if (i_accomplishNum > target)
+                        i_accomplishNum = target;
 
                     break;
 
-                case 1:
+                case (int)EveryDayTaskEnum.openDouble:
                     transform.Find("TaskIntroText").GetComponent<Text>().text = "今日签到" + StaticData.Ins.DailytaskDataAutoData[ID].level.ToString() + "次";
 
                     i_accomplishNum = GameControllerScript.Instance.OnDayWeatherSingin;
 
-                    if (i_accomplishNum > lineLevel)
-                        i_accomplishNum = lineLevel;
+                    if (i_accomplishNum > target)
+                        i_accomplishNum = target;
 
                     break;
 
-                case 2:
+                case (int)EveryDayTaskEnum.equipProgress:
                     transform.Find("TaskIntroText").GetComponent<Text>().text = "今日大转盘" + StaticData.Ins.DailytaskDataAutoData[ID].level.ToString() + "次";
 
                     i_accomplishNum = GameControllerScript.Instance.OnDayLuckyNum;
 
-                    if (i_accomplishNum > lineLevel)
-                        i_accomplishNum = lineLevel;
+                    if (i_accomplishNum > target)
+                        i_accomplishNum = target;
                     break;
 
-                case 3:
+                case (int)EveryDayTaskEnum.andEnd:
                     transform.Find("TaskIntroText").GetComponent<Text>().text = "今日累计看视频" + StaticData.Ins.DailytaskDataAutoData[ID].level.ToString() + "次";
 
                     i_accomplishNum = GameControllerScript.Instance.OnDayLookVideNum;
 
-                    if (i_accomplishNum > lineLevel)
-                        i_accomplishNum = lineLevel;
+                    if (i_accomplishNum > target)
+                        i_accomplishNum = target;
                     break;
 
-                case 4:
+                case (int)EveryDayTaskEnum.allEnd:
                     transform.Find("TaskIntroText").GetComponent<Text>().text = "今日看视频" + StaticData.Ins.DailytaskDataAutoData[ID].level.ToString() + "次";
                     // Only the "watch video" task type turns on the extra "Text" child.
                     transform.Find("Text").gameObject.SetActive(true);
                     i_accomplishNum = GameControllerScript.Instance.OnDayButtonLookVideo;
 
-                    if (i_accomplishNum > lineLevel)
-                        i_accomplishNum = lineLevel;
+                    if (i_accomplishNum > target)
+                        i_accomplishNum = target;
                     break;
             }
 
 
-            transform.Find("TaskProgressNumText").GetComponent<Text>().text = i_accomplishNum.ToString() + "/" + lineLevel.ToString();
+            transform.Find("TaskProgressNumText").GetComponent<Text>().text = i_accomplishNum.ToString() + "/" + target.ToString();
             // Same fraction as the level branch. The count is capped above, so the fill never goes
             // past 1.
-            var everydayTask = (float)1 / lineLevel * i_accomplishNum;
+            var progressFill = 1f / target * i_accomplishNum;
 
             for (int i = 0; i < everyTask.Length; i++)
             {
@@ -135,7 +135,7 @@ public class TaskIDScript : MonoBehaviour
                 }
             }
 
-            transform.Find("ProgressBGImage/ProgressImage").GetComponent<Image>().fillAmount = everydayTask;
+            transform.Find("ProgressBGImage/ProgressImage").GetComponent<Image>().fillAmount = progressFill;
             transform.Find("GetGoldButtonBGImage/ShowGoldImage/GlodNumText").GetComponent<Text>().text = StaticData.Ins.DailytaskDataAutoData[ID].gold.ToString();
         }
     }

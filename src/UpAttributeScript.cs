@@ -18,7 +18,7 @@ public class UpAttributeScript : MonoBehaviour {
 
     private  GameObject attParent;
 
-   private  AttributeEnum tempKing;
+   private  AttributeEnum attKing;
 
 	// Use this for initialization
 	void Start () {
@@ -88,9 +88,9 @@ public class UpAttributeScript : MonoBehaviour {
         }
 
        // The skill comes from the tag on this panel, set by AttributeScript.CreatAtt.
-       tempKing = transform.GetComponent<KingAttriScript>().AttKing;
+       attKing = transform.GetComponent<KingAttriScript>().AttKing;
 
-        switch (tempKing)
+        switch (attKing)
         {
             //力量
             case AttributeEnum.Force:
@@ -227,7 +227,7 @@ public class UpAttributeScript : MonoBehaviour {
     public void RefreshShuXing()
     {
         // Rebuilds the skill panel so it shows the new level and cost.
-        attHome.CreatAtt(tempKing, attParent);
+        attHome.CreatAtt(attKing, attParent);
 
         RefreshShowAtt();
     }
