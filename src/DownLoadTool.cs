@@ -18,7 +18,7 @@ public class DownLoadTool : UnityDoDesSingle<DownLoadTool>
             if (!File.Exists(path))
             {
                 CreatePath(Path.Combine(persistentPath, "DownLoadApk")); ;
-                StartCoroutine(DownLoadFileByUnityWebRequest(url, _suffix,endAction,proAction));
+                StartCoroutine(DownLoadFileByWWW(url, _suffix,endAction,proAction));
             }
             else
             {
@@ -32,35 +32,35 @@ public class DownLoadTool : UnityDoDesSingle<DownLoadTool>
         }
     }
 
-    private IEnumerator DownLoadFileByUnityWebRequest(string url,string _suffix ="", Action<string> callback = null, Action<float> proAction = null)
+    private IEnumerator DownLoadFileByWWW(string url,string _suffix ="", Action<string> callback = null, Action<float> proAction = null)
     {
-        WWW uwr = new WWW(url);
+        WWW www = new WWW(url);
         Debug.Log("网址"+url);
-        while (!uwr.isDone)
+        while (!www.isDone)
         {
             if (proAction != null)
-                proAction(uwr.progress);
+                proAction(www.progress);
 
             yield return null;
         }
 
-        yield return uwr;
+        yield return www;
      
-        if (!string.IsNullOrEmpty(uwr.error))
+        if (!string.IsNullOrEmpty(www.error))
         {
-            Debug.LogError("WebUtils error: " + uwr.error);
-            uwr.Dispose();
+            Debug.LogError("WebUtils error: " + www.error);
+            www.Dispose();
             yield break;
         }
         if (url.Substring(0,4)=="http")
         {
             Debug.Log(GetSavePath(url + _suffix, ""));
-            SaveAssets(GetSavePath(url + _suffix,_suffix), uwr.bytes);
+            SaveAssets(GetSavePath(url + _suffix,_suffix), www.bytes);
             Debug.Log("下载完成，以保存到本地");
         }else{
             Debug.Log("读取本地资源");
         }
-        uwr.Dispose();
+        www.Dispose();
 
         if (callback != null) callback(GetSavePath(url + _suffix,_suffix));
     }

@@ -58,7 +58,7 @@ public class GetMoneyMessagerScript : MonoBehaviour
 
         RefreshMoney_Action = () =>
         {
-            showMoney_Text.text = money.ToString();
+            showMoney_Text.text = money;
         };
 
         RefreshTicket_Action = () =>
@@ -99,7 +99,7 @@ public class GetMoneyMessagerScript : MonoBehaviour
         if (WXMenagerScript.WXToken == "00000")
         {
 
-            wxLoginRefreshMoney_Action = () => { showMoney_Text.text = money.ToString();};
+            wxLoginRefreshMoney_Action = () => { showMoney_Text.text = money;};
             
             GameControllerScript._wxLogin = 0;
           
@@ -146,9 +146,8 @@ public class GetMoneyMessagerScript : MonoBehaviour
                 }
             }
             wxpayAction = () => {
-               int RedPackgeNumber = (int) (getMoneyNumber * 10000);
-               GameControllerScript.Instance.RedPackgeNum-= RedPackgeNumber;
-               showMoney_Text.text = money.ToString();
+               GameControllerScript.Instance.RedPackgeNum-= (int) (getMoneyNumber * 10000);
+               showMoney_Text.text = money;
                RefreshMoney_Action.Invoke();
              };
             

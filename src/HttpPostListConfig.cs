@@ -19,16 +19,14 @@ public class HttpPostListConfig
     {
         get
         {
-            HttpControl post = new HttpControl(UrlTop + "stat/newuser", "", "", "");
-            return post;
+            return new HttpControl(UrlTop + "stat/newuser", "", "", "");
         }
     }
     public static HttpControl Incview
     {
         get
         {
-            HttpControl post = new HttpControl(UrlTop + "stat/incview", "", "", "");
-            return post;
+            return new HttpControl(UrlTop + "stat/incview", "", "", "");
         }
     }
 
@@ -40,9 +38,7 @@ public class HttpPostListConfig
     {
         get
         {
-            HttpControl post = new HttpControl(UrlTop + "v2/game/data/get", getjson.ToJson(), WXMenagerScript.WXToken, "");
-            
-            return post;
+            return new HttpControl(UrlTop + "v2/game/data/get", getjson.ToJson(), WXMenagerScript.WXToken, "");
         }
     }
     /// <summary>
@@ -52,8 +48,7 @@ public class HttpPostListConfig
     {
         get
         {
-            HttpControl post = new HttpControl(UrlTop + "conf/get", getjson.ToJson(), WXMenagerScript.WXToken, "");
-            return post;
+            return new HttpControl(UrlTop + "conf/get", getjson.ToJson(), WXMenagerScript.WXToken, "");
         }
     }
     /// <summary>
@@ -63,8 +58,7 @@ public class HttpPostListConfig
     {
         get
         {
-            HttpControl post = new HttpControl(UrlTop + "v2/wx/app/login", "", WXMenagerScript.WXToken, "");
-            return post;
+            return new HttpControl(UrlTop + "v2/wx/app/login", "", WXMenagerScript.WXToken, "");
         }
     }
     /// <summary>
@@ -74,8 +68,7 @@ public class HttpPostListConfig
     {
         get
         {
-            HttpControl post = new HttpControl(UrlTop + "v2/game/data/set", "", WXMenagerScript.WXToken, "");
-            return post;
+            return new HttpControl(UrlTop + "v2/game/data/set", "", WXMenagerScript.WXToken, "");
         }
     }
 
@@ -84,8 +77,7 @@ public class HttpPostListConfig
     {
         get
         {
-            HttpControl post = new HttpControl(UrlTop + "v5/qywx/pay", "", WXMenagerScript.WXToken, "");
-            return post;
+            return new HttpControl(UrlTop + "v5/qywx/pay", "", WXMenagerScript.WXToken, "");
         }
     }
     /// <summary>
@@ -95,8 +87,7 @@ public class HttpPostListConfig
     {
         get
         {
-            HttpControl post = new HttpControl(UrlTop + "v2/qywx/query", "", WXMenagerScript.WXToken, "");
-            return post;
+            return new HttpControl(UrlTop + "v2/qywx/query", "", WXMenagerScript.WXToken, "");
         }
     }
     /// <summary>
@@ -106,8 +97,7 @@ public class HttpPostListConfig
     {
         get
         {
-            HttpControl post = new HttpControl(UrlTop + "passport/verify", "", WXMenagerScript.WXToken,"");
-            return post;
+            return new HttpControl(UrlTop + "passport/verify", "", WXMenagerScript.WXToken,"");
         }
     }
 
@@ -118,8 +108,7 @@ public class HttpPostListConfig
     {
         get
         {
-            HttpControl post = new HttpControl(UrlTop + "passport", "", WXMenagerScript.WXToken, "");
-            return post;
+            return new HttpControl(UrlTop + "passport", "", WXMenagerScript.WXToken, "");
         }
     }
 

@@ -216,15 +216,13 @@ public class HttpTool : MonoBehaviour
         
     }
 
-    private HttpControl getgameData;
     private string _passport;
     private HttpControl GetgameData
     {
         get
         {
             // 每次请求一个新的, 同时进行的两个请求不会覆盖对方的回调
-            getgameData = HttpPostListConfig.GetGameData;
-            return getgameData;
+            return HttpPostListConfig.GetGameData;
 
         }
     }
@@ -311,15 +309,15 @@ public class HttpTool : MonoBehaviour
             JsonData outData = JsonMapper.ToObject(data);
             if (outData["data"]["passport"].ToString() != ""&&outData["data"]["passport"].ToString()!= "")
             {
-                int a = int.Parse(outData["status"].ToString());
+                int status = int.Parse(outData["status"].ToString());
 
-                if (a == 1)
+                if (status == 1)
                 {
                     WXMenagerScript.WXpassport = outData["data"]["passport"].ToString();
                     Debug.Log("获取令牌成功");
 
                 }
-                if (a >= 400)
+                if (status >= 400)
                 {
                     Debug.Log("你的网络不给力，请重试！");
                 }
@@ -398,9 +396,9 @@ public class HttpTool : MonoBehaviour
     {
         HttpControl post = HttpPostListConfig.WXLoin;
 
-        void WXIconRefresh(Texture tttt)
+        void WXIconRefresh(Texture icon)
         {
-            WXMenagerScript.WXIcon = tttt;
+            WXMenagerScript.WXIcon = icon;
             refreshWxData?.Invoke(WXMenagerScript.WXName, WXMenagerScript.WXIcon);//刷新微信头像
         }
 
@@ -485,7 +483,7 @@ public class HttpTool : MonoBehaviour
                 mydata = mydata["data"];
                 try
                 {
-                    if ((GameControllerScript.versionsDownLoadOK = int.Parse(mydata["zqcrDownLoadVersion"].ToString())) > 104)
+                    if ((GameControllerScript.versionsDownLoadOK = int.Parse(mydata["zqcrDownLoadVersion"].ToString())) > GameControllerScript.versionsDownLoad)
                     {
                         GameControllerScript.DownLoadApkUrl = mydata["zqcrDownLoadUrl"].ToString();
                         Debug.Log("klklklklklklkl");

@@ -11,15 +11,15 @@ public class ShowRedRecordScript : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        action = (qurEE) =>
+        action = (records) =>
           {
 
-              for (int i = 0; i < qurEE.Count; i++)
+              for (int i = 0; i < records.Count; i++)
               {
                   GameObject go = GameObject.Instantiate(Resources.Load<GameObject>("UI/UIPage/RedPackage/RecordImage"), content);
-                  go.transform.Find("Money").GetComponent<Text>().text = (qurEE[i].fee/100.0f).ToString() ;
-                  go.transform.Find("GetRecord").GetComponent<Text>().text = "申请时间："+qurEE[i].time_fmt;
-                  go.transform.Find("MoneyEndRecord").GetComponent<Text>().text = "到账时间："+qurEE[i].time_fmt;
+                  go.transform.Find("Money").GetComponent<Text>().text = (records[i].fee/100.0f).ToString() ;
+                  go.transform.Find("GetRecord").GetComponent<Text>().text = "申请时间："+records[i].time_fmt;
+                  go.transform.Find("MoneyEndRecord").GetComponent<Text>().text = "到账时间："+records[i].time_fmt;
               }
          };
         HttpTool.httpTool.WXQuery(action);

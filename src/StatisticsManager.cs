@@ -42,11 +42,11 @@ public class StatisticsManager :UnityDoDesSingle<StatisticsManager>
     /// <summary>
     /// b发送消息
     /// </summary>
-    public void SendEvent(StatisticsConfig.EventId _ENUMid)
+    public void SendEvent(StatisticsConfig.EventId eventId)
     {
         Debug.Log("友盟消息发送成功");        
-        Debug.Log(_ENUMid.GetRemark());
-        Analytics.Event(_ENUMid.ToString());
+        Debug.Log(eventId.GetRemark());
+        Analytics.Event(eventId.ToString());
     }
 
     public void StartLevel(int level)
