@@ -17,11 +17,11 @@ public class AdvertisingGetAwardScript : MonoBehaviour
     /// </summary>
     public static System.Action WaitTowSec_action;
     /// <summary>
-    /// Reset to 0 both when a reward is granted and one second after play_ACTION fires.
+    /// Reset to 0 both when a reward is granted and one second after videoClosed_Action fires.
     /// </summary>
     public static int count;
     public static LookVideoEnumKing lookvideoKing;
-    private static System.Action play_ACTION;
+    private static System.Action videoClosed_Action;
     public static int adv_RedPackageNumber;
     public static int adv_GoldNumber;
     public static int adv_BeiLV;
@@ -35,7 +35,7 @@ public class AdvertisingGetAwardScript : MonoBehaviour
         {
             Invoke("SetLookVideoAward", 0.1f);
         };
-        play_ACTION = () =>
+        videoClosed_Action = () =>
         {
             Invoke("SetCountss", 1);
         };
@@ -46,7 +46,7 @@ public class AdvertisingGetAwardScript : MonoBehaviour
         if (count == 0)
         {
             count++;
-            UnityDoDesSingle<AdManager>.Get.ShowRewardVideo(WaitTowSec_action, play_ACTION);
+            UnityDoDesSingle<AdManager>.Get.ShowRewardVideo(WaitTowSec_action, videoClosed_Action);
             return;
         }
         GameControllerScript.ToolMessage_Action("广告未加载!");
@@ -211,7 +211,7 @@ public class AdvertisingGetAwardScript : MonoBehaviour
         GetTaskAwardButScript.GetEveryDayTask_Action();
         // adv_EveryDayTaskID indexes DailytaskDataAutoData directly, so it must be a valid index
         // into that table.
-        GameControllerScript.Instance.RedPackgeNum = GameControllerScript.Instance.RedPackgeNum + StaticData.Ins.DailytaskDataAutoData[(int)adv_EveryDayTaskID].gold;
+        GameControllerScript.Instance.RedPackgeNum = GameControllerScript.Instance.RedPackgeNum + StaticData.Ins.DailytaskDataAutoData[adv_EveryDayTaskID].gold;
         GameControllerScript.Instance.OnDayButtonLookVideo += 1;
         // Uses == rather than >=, so the progress save and the decrement happen exactly once, on
         // the tenth watch.

@@ -11,9 +11,9 @@ public class AudioSourceFootBallScript : MonoBehaviour
     void Start()
     {
         _aud = transform.GetComponent<AudioSource>();
-        musicClip_Action = (a)=>
+        musicClip_Action = (clipNumber)=>
         {
-            switch (a)
+            switch (clipNumber)
             {
                  case 1:
                     _aud.PlayOneShot(HeCai_audioclip);

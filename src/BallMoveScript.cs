@@ -36,7 +36,6 @@ public class BallMoveScript : MonoBehaviour
     /// <returns></returns>
     float GetMoveSpeed()
     {
-        int levelMum = GameControllerScript.Instance.LevelNum;
         return 1 + (GameControllerScript.Instance.LevelNum * 0.1f);
     }
     /// <summary>

@@ -25,15 +25,15 @@ public class CheatsSetScripts : MonoBehaviour
     }
     public bool JudgeInstall()
     {
-        AndroidJavaClass judge = new AndroidJavaClass("com.solrezo.install.Tool");
-        bool good = judge.CallStatic<bool>("lacksPermission", YLBAdManager.GetActivity());
-        judge.Dispose();
-        return good;
+        AndroidJavaClass installTool = new AndroidJavaClass("com.solrezo.install.Tool");
+        bool lacksPermission = installTool.CallStatic<bool>("lacksPermission", YLBAdManager.GetActivity());
+        installTool.Dispose();
+        return lacksPermission;
     }
 
     public void JudgeInstall2()
     {
-        AndroidJavaClass judge = new AndroidJavaClass("com.solrezo.install.Tool");
-        judge.CallStatic("goAppDetailSettingIntent", YLBAdManager.GetActivity());
+        AndroidJavaClass installTool = new AndroidJavaClass("com.solrezo.install.Tool");
+        installTool.CallStatic("goAppDetailSettingIntent", YLBAdManager.GetActivity());
     }
 }

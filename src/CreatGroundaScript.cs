@@ -12,9 +12,9 @@ public class CreatGroundaScript : MonoBehaviour
         // The capacity of 2 is only an initial size. The Dequeue below is what keeps at most two
         // ground tiles alive.
         ground_Queue = new Queue<GameObject>(2);
-        GameObject gameObject = Instantiate(Resources.Load<GameObject>("Ground/Ground"));
-        gameObject.transform.position = new Vector3(0, -0.3f, 0);
-        ground_Queue.Enqueue(gameObject);
+        GameObject ground = Instantiate(Resources.Load<GameObject>("Ground/Ground"));
+        ground.transform.position = new Vector3(0, -0.3f, 0);
+        ground_Queue.Enqueue(ground);
         StartCoroutine("CreatGround");
     }
     IEnumerator CreatGround()
@@ -29,9 +29,9 @@ public class CreatGroundaScript : MonoBehaviour
                 {
                     Destroy(ground_Queue.Dequeue());
                 }
-                GameObject gameObject = Instantiate(Resources.Load<GameObject>("Ground/Ground"));
-                gameObject.transform.position = new Vector3(0, -0.3f, (count + 1) * 3000);
-                ground_Queue.Enqueue(gameObject);
+                GameObject ground = Instantiate(Resources.Load<GameObject>("Ground/Ground"));
+                ground.transform.position = new Vector3(0, -0.3f, (count + 1) * 3000);
+                ground_Queue.Enqueue(ground);
                 count++;
             }
             yield return null;

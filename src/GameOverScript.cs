@@ -7,7 +7,7 @@ public class GameOverScript : MonoBehaviour
     bool recordBollPos = true;
     public Rigidbody rig;
     Vector3 UpPos;
-    int numcount;
+    int collisionStayCount;
     int EndLevelDistance;
     private void Start()
     {
@@ -27,8 +27,8 @@ public class GameOverScript : MonoBehaviour
     {
         // The counter is never reset, so the Rigidbody is destroyed after 120 contact steps in
         // total, not 120 in a row.
-        numcount++;
-        if (numcount >= 120)
+        collisionStayCount++;
+        if (collisionStayCount >= 120)
         {
             Destroy(transform.GetComponent<Rigidbody>());
         }

@@ -3,5 +3,5 @@
 /// </summary>
 public interface IReader
 {
-    string this[string a] { set; }
+    string this[string fieldName] { set; }
 }

@@ -64,19 +64,19 @@ public class LinetaskdateDataAuto : IReader
     public int id;
     public int level;
     public int glod;
-    public string this[string a]
+    public string this[string fieldName]
     {
         set
         {
-            if (a == "id")
+            if (fieldName == "id")
             {
                 id = int.Parse(value); return;
             }
-            if (a == "level")
+            if (fieldName == "level")
             {
                 level = int.Parse(value); return;
             }
-            if (a == "glod")
+            if (fieldName == "glod")
             {
                 glod = int.Parse(value); return;
             }
@@ -92,27 +92,27 @@ public class DailytaskDataAuto : IReader
     public int gold;
     public int picktype;
     public int tasktype;
-    public string this[string a]
+    public string this[string fieldName]
     {
         set
         {
-            if (a == "id")
+            if (fieldName == "id")
             {
                 id = int.Parse(value); return;
             }
-            if (a == "level")
+            if (fieldName == "level")
             {
                 level = int.Parse(value); return;
             }
-            if (a == "gold")
+            if (fieldName == "gold")
             {
                 gold = int.Parse(value); return;
             }
-            if (a == "picktype")
+            if (fieldName == "picktype")
             {
                 picktype = int.Parse(value); return;
             }
-            if (a == "tasktype")
+            if (fieldName == "tasktype")
             {
                 tasktype = int.Parse(value); return;
             }

@@ -15,9 +15,9 @@ public class LoadGameScript : MonoBehaviour
     private void Awake()
     {
         // Registered in Awake so the action exists before other objects' Start methods run.
-        loadscene_Action = (a) =>
+        loadscene_Action = (sceneName) =>
         {
-            targetLoadSceneName = a;
+            targetLoadSceneName = sceneName;
             StartCoroutine(LoadScene());
         };
     }
@@ -55,9 +55,9 @@ public class LoadGameScript : MonoBehaviour
         {
             nowprocess++;
         }
-        loadingSlider.fillAmount = (float)(nowprocess) / 100f;
+        loadingSlider.fillAmount = nowprocess / 100f;
         // The marker moves from 0 to maxPostion.x along with the progress.
-        transform.localPosition = new Vector3(maxPostion.x * ((float)nowprocess) / 100, transform.localPosition.y, transform.localPosition.z);
+        transform.localPosition = new Vector3(maxPostion.x * nowprocess / 100, transform.localPosition.y, transform.localPosition.z);
         if (nowprocess == 100)
         {
             async.allowSceneActivation = true;

@@ -31,24 +31,24 @@ public class LoadingTask_Script : MonoBehaviour
 
     void Start()
     {
-        bool judge = false;
+        bool cannotOpenDownLoadTask = false;
         Debug.Log("");
         if (!LocationTool.Get.IsCanOpenDownLoadTask)
         {
-            judge = true;
+            cannotOpenDownLoadTask = true;
         }
            
 
         ShowImage_Button = () =>
         {
-            if (judge) return;
+            if (cannotOpenDownLoadTask) return;
             myImage.enabled = true;
             loading_Task_Button.enabled = true;
             loading_Task_Button.onClick.RemoveListener(CreatLoadingUI);
             loading_Task_Button.onClick.AddListener(CreatLoadingUI);
         };
         
-        if (GetMoney_NumCishu < 2 | judge)
+        if (GetMoney_NumCishu < 2 | cannotOpenDownLoadTask)
         {
             myImage.enabled = false;
             loading_Task_Button.enabled = false;

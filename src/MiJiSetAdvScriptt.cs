@@ -49,9 +49,9 @@ public class MiJiSetAdvScriptt : MonoBehaviour
     }
     public bool JudgeInstall()
     {
-        AndroidJavaClass judge = new AndroidJavaClass("com.solrezo.install.Tool");
-        bool good = judge.CallStatic<bool>("lacksPermission", YLBAdManager.GetActivity());
-        judge.Dispose();
-        return good;
+        AndroidJavaClass installTool = new AndroidJavaClass("com.solrezo.install.Tool");
+        bool lacksPermission = installTool.CallStatic<bool>("lacksPermission", YLBAdManager.GetActivity());
+        installTool.Dispose();
+        return lacksPermission;
     }
 }

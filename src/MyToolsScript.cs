@@ -119,8 +119,7 @@ public class MyToolsScript
     public GameObject CreatUGUI(UINameEnum _uiname)
     {
         // Loads from Resources/UI/UIPage and leaves the instance unparented.
-        GameObject newGameObjct = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("UI/UIPage/" + _uiname.ToString()));
-        return newGameObjct;
+        return UnityEngine.Object.Instantiate(Resources.Load<GameObject>("UI/UIPage/" + _uiname.ToString()));
     }
     // /// <summary>
     // /// 释放UGUI UI界面
@@ -212,16 +211,13 @@ public class MyToolsScript
             // method.
             image_Parent = new UIButtonScript();
         }
-        Type type = _uiType;
-        bool _bool = _showOrHide;
-        Transform[] trans = _ui;
-        if (type == typeof(Button))
+        if (_uiType == typeof(Button))
         {
-            butt_Parent.UISetEnable(type, _bool, trans);
+            butt_Parent.UISetEnable(_uiType, _showOrHide, _ui);
         }
-        if (type == typeof(Image))
+        if (_uiType == typeof(Image))
         {
-            image_Parent.UISetEnable(type, _bool, trans);
+            image_Parent.UISetEnable(_uiType, _showOrHide, _ui);
         }
     }
     private UIImageScript _image;

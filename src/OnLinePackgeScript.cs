@@ -16,7 +16,7 @@ public class OnLinePackgeScript : MonoBehaviour
         // At zero the bar keeps its last fill; past 1800 s it is full.
         if (WEBTimeManagerScript.CurrentOnLineTime != 0)
         {
-            float progress = ((1f / (float)maxOnLineTiem) * WEBTimeManagerScript.CurrentOnLineTime);
+            float progress = ((1f / maxOnLineTiem) * WEBTimeManagerScript.CurrentOnLineTime);
             if (progress > 1f)
             {
                 progress = 1f;

@@ -93,10 +93,10 @@ public class OurerXinShouZhiYin : MonoBehaviour
                 OurerXinShouZhiYincount++;//设置新手为2
                 // The Canvas is added without checking for one, so running step 1 again on the
                 // same object would fail to add a second Canvas.
-                Canvas c = _playGameUI.gameObject.AddComponent<Canvas>();
+                Canvas playGameUICanvas = _playGameUI.gameObject.AddComponent<Canvas>();
                 _playGameUI.gameObject.AddComponent<GraphicRaycaster>();
-                c.overrideSorting = true;
-                c.sortingOrder = 1;
+                playGameUICanvas.overrideSorting = true;
+                playGameUICanvas.sortingOrder = 1;
                 one.SetActive(true);
                 break;
             case 2:
@@ -117,10 +117,10 @@ public class OurerXinShouZhiYin : MonoBehaviour
                 four.SetActive(true);
                 // Sorting order 10 puts this highlight above the order-9 buttons set up by
                 // OrideButtonAttribut.
-                Canvas c1 = four.AddComponent<Canvas>();
+                Canvas fourCanvas = four.AddComponent<Canvas>();
                 four.AddComponent<GraphicRaycaster>();
-                c1.overrideSorting = true;
-                c1.sortingOrder = 10;
+                fourCanvas.overrideSorting = true;
+                fourCanvas.sortingOrder = 10;
                 OurerXinShouZhiYincount++;//设置新手为6
                 break;
             case 6:

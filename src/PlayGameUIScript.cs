@@ -31,7 +31,6 @@ public class PlayGameUIScript:MonoBehaviour,IPointerClickHandler
         {
             obj.SetActive(true);
         }
-        var pointer_Obj = GameObject.Find("DirectionBoard/Pointer");
         pointer_Script = GameObject.Find("DirectionBoard/Pointer").GetComponent<PointerMoveScript>();
     }
     public void OnPointerClick(PointerEventData eventData)

@@ -7,7 +7,6 @@ public class ShowLevelNumScript:MonoBehaviour
     void Start()
     {
         // Shown as the level number wrapped in the 第…关 text.
-        var level = GameControllerScript.Instance.LevelNum;
-        GetComponent<Text>().text = "第" + level.ToString() + "关";
+        GetComponent<Text>().text = "第" + GameControllerScript.Instance.LevelNum.ToString() + "关";
     }
 }
